@@ -1,0 +1,512 @@
+/*
+ * Keeps one instance of each of four windows and moves between them, checks task figures, dates
+ * and names into static fields and writes them to the entry cache, and starts the program.
+ * WindowManager.ShowWindow records the outgoing kind, then creates or reuses the requested form.
+ * It places that form where the outgoing one was, then hides or closes the outgoing one.
+ * LicenseState works in two steps: ApplyRequest or ApplyUpdate must return 0 to fill its private
+ * fields, and SaveLicense or SyncSelected then copies those fields into a cache entry.
+ * StreamCipher rewrites a key array with a keystream seeded from a three-byte header, and Main
+ * loads the cache, shows the main form and runs the message loop.
+ */
+using System;
+using System.Xml.Serialization;
+using System.IO.Compression;
+using System.IO.IsolatedStorage;
+using System.Windows.Forms;
+using System.Timers;
+using System.Drawing;
+ 
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+public static partial class WindowManager
+{
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Data Members    ///////////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+     
+    public static MainForm2 PendingDialog = null;
+    /// <summary>
+    /// There is one slot per window kind. ShowWindow replaces a slot only when its form is null or
+    /// disposed, so a hidden form is reused and a closed one is rebuilt.
+    /// </summary>
+    public static MainForm3 MainForm = null;
+    public static ViewerWindow ViewerWindow = null;
+    public static ReportWindow ReportWindow = null;
+    public static LogWindow LogWindow = null;
+    /// <summary>
+    /// ActiveKind picks the slot that GetActiveWindow and SetActiveWindow use, and PreviousKind
+    /// does the same for the Previous pair. PreviousKind starts as None, so GetPreviousWindow
+    /// returns null until the first ShowWindow.
+    /// </summary>
+    public static WindowKind ActiveKind = WindowKind.MainForm;
+    public static WindowKind PreviousKind = WindowKind.None;
+ 
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Public Methods  ///////////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+    #region Public Methods
+ 
+    public static Form GetActiveWindow()
+    {
+        switch (ActiveKind)
+        {
+            case WindowKind.MainForm: return MainForm;
+            case WindowKind.Viewer: return ViewerWindow;
+            case WindowKind.Report: return ReportWindow;
+            case WindowKind.Log: return LogWindow;
+            default: return null;
+        }
+    }
+ 
+    /// <summary>
+    /// Stores frm in the slot for ActiveKind. frm must be that slot's form type or the cast throws
+    /// InvalidCastException, and a kind with no case stores nothing.
+    /// </summary>
+    public static void SetActiveWindow(Form frm)
+    {
+        switch (ActiveKind)
+        {
+            case WindowKind.MainForm: MainForm = (MainForm3)frm; break;
+            case WindowKind.Viewer: ViewerWindow = (ViewerWindow)frm; break;
+            case WindowKind.Report: ReportWindow = (ReportWindow)frm; break;
+            case WindowKind.Log: LogWindow = (LogWindow)frm; break;
+        }
+    }
+ 
+    public static Form GetPreviousWindow()
+    {
+        switch (PreviousKind)
+        {
+            case WindowKind.MainForm: return MainForm;
+            case WindowKind.Viewer: return ViewerWindow;
+            case WindowKind.Report: return ReportWindow;
+            case WindowKind.Log: return LogWindow;
+            default: return null;
+        }
+    }
+ 
+    public static void SetPreviousWindow(Form frm)
+    {
+        switch (PreviousKind)
+        {
+            case WindowKind.MainForm: MainForm = (MainForm3)frm; break;
+            case WindowKind.Viewer: ViewerWindow = (ViewerWindow)frm; break;
+            case WindowKind.Report: ReportWindow = (ReportWindow)frm; break;
+            case WindowKind.Log: LogWindow = (LogWindow)frm; break;
+        }
+    }
+ 
+    public static void ShowWindow(WindowKind refTabPage, CloseMode hide)
+    {
+        // The outgoing kind is saved before ActiveKind changes, because GetPreviousWindow below
+        // uses it to find the form to position against and then hide or close.
+        PreviousKind = ActiveKind;
+        ActiveKind = refTabPage;
+         
+        switch (refTabPage)
+        {
+            case WindowKind.MainForm:
+                // A new main form gets ft() and a reused one gets fu(); which one runs depends
+                // only on whether the old instance was null or disposed.
+                if (MainForm == null || MainForm.IsDisposed)
+                {
+                    MainForm = new MainForm3();
+                    MainForm.ft();
+                }
+                else
+                {
+                    MainForm.fu();
+                }
+                // The location is set before Show so the form first appears at the outgoing
+                // window's spot. It is set again afterwards because Show can reposition a form
+                // whose StartPosition is not Manual.
+                if (GetPreviousWindow() != null)
+                {
+                    MainForm.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                MainForm.Show();
+                if (GetPreviousWindow() != null)
+                {
+                    MainForm.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                break;
+            case WindowKind.Viewer:
+                if (ViewerWindow == null || ViewerWindow.IsDisposed)
+                {
+                    ViewerWindow = new ViewerWindow();
+                }
+                if (GetPreviousWindow() != null)
+                {
+                    ViewerWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                ViewerWindow.Show();
+                if (GetPreviousWindow() != null)
+                {
+                    ViewerWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                break;
+            case WindowKind.Report:
+                if (ReportWindow == null || ReportWindow.IsDisposed)
+                {
+                    ReportWindow = new ReportWindow();
+                }
+                if (GetPreviousWindow() != null)
+                {
+                    ReportWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                ReportWindow.Show();
+                if (GetPreviousWindow() != null)
+                {
+                    ReportWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                break;
+            case WindowKind.Log:
+                if (LogWindow == null || LogWindow.IsDisposed)
+                {
+                    LogWindow = new LogWindow();
+                }
+                else
+                {
+                    // A reused log window gets ii() before it is shown; a newly built one does
+                    // not.
+                    LogWindow.ii();
+                }
+                if (GetPreviousWindow() != null)
+                {
+                    LogWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                LogWindow.Show();
+                if (GetPreviousWindow() != null)
+                {
+                    LogWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                }
+                break;
+        }
+         
+        // With no previous window nothing is hidden or closed. Hide keeps the instance for the
+        // next ShowWindow, while Close disposes it so the slot is rebuilt next time; any other
+        // mode leaves the outgoing window open.
+        if (GetPreviousWindow() != null)
+        {
+            switch (hide)
+            {
+                case CloseMode.Hide:
+                    GetPreviousWindow().Hide();
+                    break;
+                case CloseMode.Close:
+                    GetPreviousWindow().Close();
+                    break;
+            }
+        }
+    }
+ 
+    #endregion
+}
+ 
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+internal static class StreamCipher
+{
+    public static byte[] Transform(byte[] byte127, byte[] key)
+    {
+        // byte127 needs at least three bytes. Index 1 feeds the XOR terms, and indexes 0 and 2
+        // form the seed's low 16 bits. Because + binds tighter than ^, the next line is (keyLen +
+        // 11) ^ (encodedb0 + 7); with keyLen 4 and encodedb0 0 this gives 15 ^ 7 = 8.
+        byte encodedb0 = byte127[1];
+        int keyLen = key.Length;
+        byte encodedb1 = (byte)(keyLen + 11 ^ encodedb0 + 7);
+        // The seed is byte127[0] + byte127[2]*256 + encodedb1*8. It is held as a uint, so the
+        // later products wrap modulo 2^32.
+        uint rand127 = (uint)(byte127[0] + (byte127[2] << 8)) + ((uint)encodedb1 << 3);
+        ushort rand15 = 0;
+ 
+        for (int cntr = 0; cntr < keyLen; cntr++)
+        {
+            // A linear congruential step runs on each even index and keeps bits 16 to 31 of the
+            // state. The even index uses the low byte and the following odd index the high byte,
+            // so 0xABCD yields 0xCD then 0xAB.
+            if ((cntr & 1) == 0)
+            {
+                rand127 = ((rand127 * 214013u) + 2531011u);
+                rand15 = (ushort)(rand127 >> 16);
+            }
+            byte decodedb = (byte)rand15;
+            rand15 >>= 8;
+            byte encodedb = key[cntr];
+            // Each output byte mixes the input byte, byte127[1], the previous input byte plus 3,
+            // and the keystream byte. encodedb1 then takes the untransformed input byte, so the
+            // chain follows the input rather than the output. The array is changed in place and
+            // that same array is returned.
+            key[cntr] = (byte)(encodedb ^ encodedb0 ^ encodedb1 + 3 ^ decodedb);
+            encodedb1 = encodedb;
+        }
+        return key;
+    }
+}
+ 
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+public static class LicenseState
+{
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Public Fields    //////////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+    public static Color OkColor = Color.FromArgb(255, 82, 250, 58);
+    public static Color ErrorColor = Color.FromArgb(255, 250, 58, 58);
+    /// <summary>
+    /// ApplyUpdate compares CurrentKey with the incoming name, so an entry that keeps its name
+    /// skips the name check. SyncSelected compares SelectedId with the entry's lm to decide whether
+    /// to clear and save.
+    /// </summary>
+    public static string CurrentKey;
+    public static int SelectedId;
+     
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Data Members    ///////////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+    private static int hrwk = -1;
+    /// <summary>
+    /// These pending values are filled by the Apply methods and read by SaveLicense and
+    /// SyncSelected, and they persist between calls. When a check fails, fields parsed before the
+    /// failure keep their new values.
+    /// </summary>
+    private static int hmin = -1;
+    private static int savedhistindex;
+    private static string pct;
+    private static string ctgrystyl = string.Empty;
+    private static string rsrc = string.Empty;
+    private static string epprty = string.Empty;
+    private static string schdldtype = string.Empty;
+    private static string enptyp = string.Empty;
+    private static bool rddta = false;
+    private static bool inpwrite = false;
+    private static DateTime dt;
+     
+    public static string Caption = StringResolver.jd(-413285828);
+ 
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Private Methods    ///////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+    private static int ErrorMessage(string msg, int rv)
+    {
+        // Shows the message with an OK button and returns rv, so each check can reject with a
+        // single return. Callers pass 1 for bad figures or names and 2 for a future date.
+        MessageBox.Show(msg, StringResolver.jd(-413285861), MessageBoxButtons.OK);
+        return rv;
+    }
+     
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Public Methods  ///////////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+    #region Public Methods
+ 
+    public static int ApplyRequest(ActivationRequest inp)
+    {
+        try
+        {
+            // Text is stripped before parsing. The bare catch turns a null string, a non-number or
+            // an out-of-range value into a message and a return of 1.
+            hrwk = Convert.ToInt32(inp.mr.Replace(StringResolver.jd(-413285876), string.Empty));
+        }
+        catch
+        {
+            return ErrorMessage(StringResolver.jd(-413285884), 1);
+        }
+        try
+        {
+            hmin = Convert.ToInt32(inp.mt.Replace(StringResolver.jd(-413285876), string.Empty));
+        }
+        catch
+        {
+            return ErrorMessage(StringResolver.jd(-413285678), 1);
+        }
+         
+        // When nc is set, the date comes from mu and must not be later than now, otherwise the
+        // method returns 2. When nc is clear, the current time is used.
+        if (inp.nc)
+        {
+            dt = inp.mu;
+            if (dt > DateTime.Now)
+            {
+                return ErrorMessage(StringResolver.jd(-413285714), 2);
+            }
+        }
+        else
+        {
+            dt = DateTime.Now;
+        }
+         
+        // hrwk must be strictly below hmin: 3 and 3 fail, while 2 and 3 pass.
+        if (hrwk >= hmin)
+        {
+            return ErrorMessage(StringResolver.jd(-413286036), 1);
+        }
+        if (! (EntryCache.IsNameAvailable (inp.mq)))
+        {
+            return ErrorMessage(StringResolver.jd(-413286088), 1);
+        }
+         
+        pct = inp.mq;
+        // A new entry starts with savedhistindex equal to hrwk, which meets the savedhistindex >=
+        // hrwk rule that ApplyUpdate enforces.
+        savedhistindex = hrwk;
+        rddta = inp.mv;
+        rsrc = inp.mx;
+        epprty = inp.my;
+        schdldtype = inp.mz;
+        inpwrite = inp.nd;
+         
+        return 0;
+    }
+ 
+    public static int ApplyUpdate(ActivationRequest inp)
+    {
+        try
+        {
+            hrwk = Convert.ToInt32(inp.mr.Replace(StringResolver.jd(-413285876), string.Empty));
+        }
+        catch
+        {
+            return ErrorMessage(StringResolver.jd(-413285884), 1);
+        }
+        try
+        {
+            // An update reads savedhistindex from ms instead of copying hrwk.
+            savedhistindex = Convert.ToInt32(inp.ms.Replace(StringResolver.jd(-413285876), string.Empty));
+        }
+        catch
+        {
+            return ErrorMessage(StringResolver.jd(-413286141), 1);
+        }
+        try
+        {
+            hmin = Convert.ToInt32(inp.mt.Replace(StringResolver.jd(-413285876), string.Empty));
+        }
+        catch
+        {
+            return ErrorMessage(StringResolver.jd(-413285678), 1);
+        }
+         
+        // An update always takes the date from mu; there is no nc switch.
+        dt = inp.mu;
+        if (dt > DateTime.Now)
+        {
+            return ErrorMessage(StringResolver.jd(-413285714), 2);
+        }
+        if (hrwk >= hmin)
+        {
+            return ErrorMessage(StringResolver.jd(-413286036), 1);
+        }
+        // savedhistindex may not fall below hrwk: 4 against 5 fails, while 5 against 5 passes.
+        if (savedhistindex < hrwk)
+        {
+            return ErrorMessage(StringResolver.jd(-413285933), 1);
+        }
+        // A renamed entry must take a free name; keeping CurrentKey skips the check.
+        if (CurrentKey != inp.mq && ! (EntryCache.IsNameAvailable (inp.mq)))
+        {
+            return ErrorMessage(StringResolver.jd(-413286088), 1);
+        }
+         
+        pct = inp.mq;
+        rddta = inp.mv;
+        rsrc = inp.mx;
+        epprty = inp.my;
+        schdldtype = inp.mz;
+        inpwrite = inp.nd;
+         
+        return 0;
+    }
+ 
+    public static bool SaveLicense()
+    {
+        // Builds the entry from the pending fields in constructor order. ctgrystyl and enptyp go
+        // in with whatever values they hold, since neither Apply method sets them.
+        CacheEntry ent = new CacheEntry(pct, hrwk, savedhistindex, hmin, dt, rddta, ctgrystyl, rsrc, epprty, schdldtype, enptyp);
+         
+        // When nd was set, the new entry's lm becomes CurrentId before the save.
+        if (inpwrite == true)
+        {
+            EntryCache.CurrentId = ent.lm;
+        }
+         
+        // Saves, then selects the new entry by its lm; the method returns true in every case.
+        EntryCache.SaveEntries();
+        EntryCache.SelectById (ent.lm);
+         
+        return true;
+    }
+     
+    public static void SyncSelected()
+    {
+        // Writes the pending fields into the entry at CurrentIndex. ctgrystyl and enptyp are not
+        // copied.
+        CacheEntry ent = EntryCache.Entries[EntryCache.CurrentIndex];
+         
+        ent.ln = pct;
+        ent.lo = hrwk;
+        ent.lp = savedhistindex;
+        ent.lq = hmin;
+        ent.lu = rsrc;
+        ent.lv = epprty;
+        ent.lw = schdldtype;
+        ent.ls = rddta;
+        ent.lr = dt;
+         
+        if (inpwrite == true)
+        {
+            EntryCache.CurrentId = ent.lm;
+        }
+         
+        // When nd is clear for the entry that was SelectedId, CurrentId is reset to -1.
+        if (! inpwrite  &&  SelectedId == ent.lm)
+        {
+            EntryCache.CurrentId = -1;
+        }
+         
+        // Saves only when CurrentId ends up different from SelectedId. With SelectedId 7 and lm 7,
+        // nd false gives -1 and saves, while nd true gives 7 and skips the save.
+        if (SelectedId != EntryCache.CurrentId)
+        {
+            EntryCache.SaveEntries();
+        }
+    }
+ 
+    #endregion
+}
+ 
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+/////////////////////////////////////////////////////////////////////////////////////////////////////////////
+ 
+internal static class Program
+{
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+    ////  Main    ///////////////////////////////////////////////////////////////////////////////////////////
+    /////////////////////////////////////////////////////////////////////////////////////////////////////////
+     
+    [STAThread]
+    private static void Main()
+    {
+        Launcher.StartWithEdition(AppStrings.Edition.Standard);
+         
+        EntryCache.LoadEntries();
+        EntryCache.IsAutoLoad = false;
+        EntryCache.IsAutoSave = true;
+        // The main form goes into WindowManager's slot so that ShowWindow reuses it. Here ft()
+        // runs after Show, whereas ShowWindow calls it before Show.
+        WindowManager.MainForm = new MainForm3();
+        WindowManager.MainForm.Show();
+        WindowManager.MainForm.ft();
+ 
+        // Run is given no form, so closing a window does not end the message loop by itself.
+        Application.Run();
+    }
+}
