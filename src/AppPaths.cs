@@ -5,7 +5,7 @@
 using System;
 using System.Windows.Forms;
 
-public static class AppPaths
+public static partial class AppPaths
 {
     public static string ConfigFilePath() { return DataFolder() + "Data Files" + System.IO.Path.DirectorySeparatorChar + Launcher.EditionFileName(); }
     public static string DataFolder() { return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + System.IO.Path.DirectorySeparatorChar + "taskTimeEstimator" + System.IO.Path.DirectorySeparatorChar; }

@@ -4,4 +4,12 @@
 public static class ExtraStrings
 {
     public static string ExtraText = StringResolver.jd(-413273167);
+
+    /// <summary>
+    /// The folder that holds the task files.
+    /// </summary>
+    public static string dh()
+    {
+        return AppPaths.DataFolder();
+    }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-public static class UpdateChecker
+public static partial class UpdateChecker
 {
     private static int GetCurrentVersion() 
     { 

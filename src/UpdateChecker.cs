@@ -8,7 +8,7 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 
-public static class UpdateChecker
+public static partial class UpdateChecker
 {
     private static int DownloadID()
     {

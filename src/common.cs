@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Data folder paths shared by the apps.
 /// </summary>
-public static class AppPaths
+public static partial class AppPaths
 {
     /// <summary>
     /// Get app data path of current app
