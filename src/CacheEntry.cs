@@ -84,6 +84,7 @@ public class CacheEntry
         using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.dh(), lm.ToString() + ".xml"), Encoding.UTF8))
         {
             writerL1.Formatting = Formatting.Indented;
+            writerL1.WriteStartDocument();
             writerL1.WriteStartElement("master", string.Empty);
             writerL1.WriteElementString("taskName", taskName);
             writerL1.WriteElementString("restMinutes", restMinutes.ToString());
