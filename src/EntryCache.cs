@@ -230,7 +230,6 @@ public static class EntryCache
             using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.dh(), masterFileNameL1), Encoding.UTF8))
             {
                 writerL1.Formatting = Formatting.Indented;
-                writerL1.WriteStartDocument();
                 writerL1.WriteStartElement("master", string.Empty);
                 writerL1.WriteElementString("lastTask", CurrentId.ToString());
                 string taskKeysL1 = string.Empty;
