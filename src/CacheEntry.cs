@@ -77,9 +77,9 @@ public class CacheEntry
     /// </summary>
     public void Save()
     {
-        if (!FileSystem.ir(ExtraStrings.dh()))
+        if (!System.IO.Directory.Exists(ExtraStrings.dh()))
         {
-            FileSystem.iq(ExtraStrings.dh());
+            System.IO.Directory.CreateDirectory(ExtraStrings.dh());
         }
         using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.dh(), lm.ToString() + ".xml"), Encoding.UTF8))
         {

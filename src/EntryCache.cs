@@ -219,9 +219,9 @@ public static class EntryCache
         string masterFileNameL1 = "MasterDataObject.xml";
         // These calls sit outside the try, so any exception they raise reaches the caller instead
         // of being swallowed.
-        if (!FileSystem.ir(ExtraStrings.dh()))
+        if (!System.IO.Directory.Exists(ExtraStrings.dh()))
         {
-            FileSystem.iq(ExtraStrings.dh());
+            System.IO.Directory.CreateDirectory(ExtraStrings.dh());
         }
 
         try
@@ -314,9 +314,9 @@ public static class EntryCache
         string pFilename = pKey.ToString() + ".xml";
         try
         {
-            if (FileSystem.ir(ExtraStrings.dh(), pFilename))
+            if (System.IO.File.Exists(System.IO.Path.Combine(ExtraStrings.dh(), pFilename)))
             {
-                FileSystem.it(ExtraStrings.dh(), pFilename);
+                System.IO.File.Delete(System.IO.Path.Combine(ExtraStrings.dh(), pFilename));
             }
         }
         catch { }
@@ -400,9 +400,9 @@ public static class EntryCache
     public static void EnsureFolder()
     {
         string folderPath = "C:\\TaskTimeEstimator";
-        if (!FileSystem.ir(folderPath))
+        if (!System.IO.Directory.Exists(folderPath))
         {
-            FileSystem.iq(folderPath);
+            System.IO.Directory.CreateDirectory(folderPath);
         }
     }
 }
