@@ -10,7 +10,7 @@ public static class AppStrings
     /// </summary>
     public enum Edition { None, Standard, EnUs, EnUk, ZhTw, ZhCn, JaJp, KoKr, EsEs, EsMx, FrFr, DeDe }
 
-    public static string au(Edition pEdition)
+    public static string EditionName(Edition pEdition)
     {
         return pEdition.ToString();
     }

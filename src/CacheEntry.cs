@@ -1,5 +1,5 @@
 /*
- * One task of EntryCache.Entries and its file "<lm>.xml" under ExtraStrings.dh(). The fields that
+ * One task of EntryCache.Entries and its file "<lm>.xml" under ExtraStrings.TaskFolder(). The fields that
  * LicenseState.SyncSelected changes are properties that write the file again while
  * EntryCache.IsAutoSave is true, since SyncSelected itself saves only the master list.
  */
@@ -77,11 +77,11 @@ public class CacheEntry
     /// </summary>
     public void Save()
     {
-        if (!System.IO.Directory.Exists(ExtraStrings.dh()))
+        if (!System.IO.Directory.Exists(ExtraStrings.TaskFolder()))
         {
-            System.IO.Directory.CreateDirectory(ExtraStrings.dh());
+            System.IO.Directory.CreateDirectory(ExtraStrings.TaskFolder());
         }
-        using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.dh(), lm.ToString() + ".xml"), Encoding.UTF8))
+        using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), lm.ToString() + ".xml"), Encoding.UTF8))
         {
             writerL1.Formatting = Formatting.Indented;
             writerL1.WriteStartDocument();

@@ -1,6 +1,6 @@
 /*
  * Keeps the in-memory task list and its selection state in static fields, and reads and writes
- * them as XML files under the path returned by ExtraStrings.dh(). LoadEntries reads
+ * them as XML files under the path returned by ExtraStrings.TaskFolder(). LoadEntries reads
  * MasterDataObject.xml for the last selected id and a comma-separated key list, then calls
  * LoadEntry on each key to parse "<key>.xml" into a CacheEntry. SaveEntries writes the master file
  * back from Entries and CurrentId, and RemoveByName deletes one entry's file before saving that
@@ -43,7 +43,7 @@ public static class EntryCache
         string filenameL1 = "MasterDataObject.xml";
         try
         {
-            string masterpathL1 = ExtraStrings.dh();
+            string masterpathL1 = ExtraStrings.TaskFolder();
             using (XmlTextReader readerL1 = new XmlTextReader(System.IO.Path.Combine(masterpathL1, filenameL1)))
             {
                 // Prohibit makes a file that contains a DTD throw XmlException, which the outer
@@ -120,7 +120,7 @@ public static class EntryCache
         int restMinutesInterval = 1;
         try
         {
-            string masterpathL1 = ExtraStrings.dh();
+            string masterpathL1 = ExtraStrings.TaskFolder();
             using (XmlTextReader readerL1 = new XmlTextReader(System.IO.Path.Combine(masterpathL1, filenameL1)))
             {
                 readerL1.DtdProcessing = DtdProcessing.Prohibit;
@@ -219,15 +219,15 @@ public static class EntryCache
         string masterFileNameL1 = "MasterDataObject.xml";
         // These calls sit outside the try, so any exception they raise reaches the caller instead
         // of being swallowed.
-        if (!System.IO.Directory.Exists(ExtraStrings.dh()))
+        if (!System.IO.Directory.Exists(ExtraStrings.TaskFolder()))
         {
-            System.IO.Directory.CreateDirectory(ExtraStrings.dh());
+            System.IO.Directory.CreateDirectory(ExtraStrings.TaskFolder());
         }
 
         try
         {
             // The writer creates the master file or overwrites an existing one.
-            using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.dh(), masterFileNameL1), Encoding.UTF8))
+            using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), masterFileNameL1), Encoding.UTF8))
             {
                 writerL1.Formatting = Formatting.Indented;
                 writerL1.WriteStartElement("master", string.Empty);
@@ -314,9 +314,9 @@ public static class EntryCache
         string pFilename = pKey.ToString() + ".xml";
         try
         {
-            if (System.IO.File.Exists(System.IO.Path.Combine(ExtraStrings.dh(), pFilename)))
+            if (System.IO.File.Exists(System.IO.Path.Combine(ExtraStrings.TaskFolder(), pFilename)))
             {
-                System.IO.File.Delete(System.IO.Path.Combine(ExtraStrings.dh(), pFilename));
+                System.IO.File.Delete(System.IO.Path.Combine(ExtraStrings.TaskFolder(), pFilename));
             }
         }
         catch { }
@@ -395,7 +395,7 @@ public static class EntryCache
     }
 
     /// <summary>
-    /// The path is fixed in code here, not taken from ExtraStrings.dh().
+    /// The path is fixed in code here, not taken from ExtraStrings.TaskFolder().
     /// </summary>
     public static void EnsureFolder()
     {

@@ -8,7 +8,7 @@ public static class ExtraStrings
     /// <summary>
     /// The folder that holds the task files.
     /// </summary>
-    public static string dh()
+    public static string TaskFolder()
     {
         return AppPaths.DataFolder();
     }

@@ -32,17 +32,17 @@ public static class Launcher
 
     public static void EnsureStartupFile()
     {
-        // When this file is absent, an exception from ResourceExtractor.ba is shown in a message
-        // box rather than rethrown.
+        // When this file is absent, an exception from ResourceExtractor.WriteStartupFile is shown in
+        // a message box rather than rethrown.
         if (!System.IO.File.Exists(Application.StartupPath + "\\normal_TaskTimeEstimator.config"))
         {
             try
             {
-                ResourceExtractor.ba(SelectedEdition, Application.StartupPath);
+                ResourceExtractor.WriteStartupFile(SelectedEdition, Application.StartupPath);
             }
             catch
             {
-                MessageBox.Show("Fail to copy " + AppStrings.au(SelectedEdition) + " config files. Please reinstall TaskTimeEstimator.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Fail to copy " + AppStrings.EditionName(SelectedEdition) + " config files. Please reinstall TaskTimeEstimator.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

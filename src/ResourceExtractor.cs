@@ -12,7 +12,7 @@ public static class ResourceExtractor
     /// <summary>
     /// The trimmed answer of the update server for pId, or string.Empty when there is none.
     /// </summary>
-    public static string ba(int pId)
+    public static string GetNewestVersion(int pId)
     {
         try
         {
@@ -31,8 +31,8 @@ public static class ResourceExtractor
     /// Writes the startup config file that Launcher.EnsureStartupFile looks for; it throws when the
     /// file can't be written.
     /// </summary>
-    public static void ba(AppStrings.Edition pEdition, string pFolder)
+    public static void WriteStartupFile(AppStrings.Edition pEdition, string pFolder)
     {
-        File.WriteAllText(pFolder + "\\normal_TaskTimeEstimator.config", AppStrings.au(pEdition));
+        File.WriteAllText(pFolder + "\\normal_TaskTimeEstimator.config", AppStrings.EditionName(pEdition));
     }
 }

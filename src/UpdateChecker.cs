@@ -1,8 +1,8 @@
 /*
  * Offers an update for the selected edition. CheckForUpdate gets a version string from
- * ResourceExtractor.ba, keyed by the edition's integer value, and compares it with the entry
- * assembly's file version. It asks the user only when that version is newer. If the user agrees,
- * it starts a target built from a fixed prefix plus that same number, then exits the process.
+ * ResourceExtractor.GetNewestVersion, keyed by the edition's integer value, and compares it with
+ * the entry assembly's file version. It asks the user only when that version is newer. If the user
+ * agrees, it starts a target built from a fixed prefix plus that same number, then exits the process.
  */
 using System;
 using System.Diagnostics;
@@ -26,7 +26,7 @@ public static partial class UpdateChecker
 
     private static string NewVersionString()
     {
-        return ResourceExtractor.ba(DownloadID());
+        return ResourceExtractor.GetNewestVersion(DownloadID());
     }
 
     private static bool NewVersion(string newVer)

@@ -68,11 +68,11 @@ public static class AppLauncher
         {
             try
             {
-                AppInstaller.az(AppLauncher.CurrentKind, Application.StartupPath);
+                AppInstaller.Install(AppLauncher.CurrentKind, Application.StartupPath);
             }
             catch
             {
-                System.Windows.Forms.MessageBox.Show("This_executable_must_be_launched_via_" + Core.au(CurrentKind) + "_application", "Core application error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                System.Windows.Forms.MessageBox.Show("This_executable_must_be_launched_via_" + Core.AppName(CurrentKind) + "_application", "Core application error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
     }

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Core application that installs and starts the apps of the other version's
- * start-up (AppLauncher). It is not here: az always refuses, and GetWebVersion asks the update
+ * start-up (AppLauncher). It is not here: Install always refuses, and GetWebVersion asks the update
  * server through ResourceExtractor.
  */
 using System;
@@ -9,7 +9,7 @@ public static class Core
 {
     public enum AppKind { None, TaskTimeEstimator, SelfEmployedTimeManager, QuizStudyTool, CodeGenerator, TextReplacer, InternetConnectionNotification, DatabaseWizard, AIWizard, Moonlit, FPSTrainer }
 
-    public static string au(AppKind pKind)
+    public static string AppName(AppKind pKind)
     {
         return pKind.ToString();
     }
@@ -19,10 +19,10 @@ public static class AppInstaller
 {
     public static string GetWebVersion(int pId)
     {
-        return ResourceExtractor.ba(pId);
+        return ResourceExtractor.GetNewestVersion(pId);
     }
 
-    public static void az(Core.AppKind pKind, string pFolder)
+    public static void Install(Core.AppKind pKind, string pFolder)
     {
         throw new InvalidOperationException("The Core application is not installed.");
     }

@@ -22,10 +22,10 @@ public class StartupTests
                 context.Response.Close();
             }, null);
 
-            Assert.Equal("2.5.0.0", ResourceExtractor.ba(1));
+            Assert.Equal("2.5.0.0", ResourceExtractor.GetNewestVersion(1));
             server.Stop();
         }
-        Assert.Equal(string.Empty, ResourceExtractor.ba(1));
+        Assert.Equal(string.Empty, ResourceExtractor.GetNewestVersion(1));
     }
 
     [Fact]
@@ -34,9 +34,9 @@ public class StartupTests
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Directory.CreateDirectory(folder);
 
-        ResourceExtractor.ba(AppStrings.Edition.Standard, folder);
+        ResourceExtractor.WriteStartupFile(AppStrings.Edition.Standard, folder);
 
         Assert.True(File.Exists(folder + "\\normal_TaskTimeEstimator.config"));
-        Assert.ThrowsAny<IOException>(() => ResourceExtractor.ba(AppStrings.Edition.Standard, Path.Combine(folder, "missing", "folder")));
+        Assert.ThrowsAny<IOException>(() => ResourceExtractor.WriteStartupFile(AppStrings.Edition.Standard, Path.Combine(folder, "missing", "folder")));
     }
 }

@@ -14,7 +14,7 @@ public class TaskTests
     {
         TestData.Add("Write", "2", "10", true);
         TestData.Add("Read", "1", "5", false);
-        Assert.True(File.Exists(Path.Combine(ExtraStrings.dh(), "0.xml")));
+        Assert.True(File.Exists(Path.Combine(ExtraStrings.TaskFolder(), "0.xml")));
 
         TestData.Reload();
 
@@ -54,7 +54,7 @@ public class TaskTests
         TestData.Reload();
 
         Assert.Equal(new[] { "Read" }, EntryCache.Entries.ConvertAll(t => t.ln));
-        Assert.False(File.Exists(Path.Combine(ExtraStrings.dh(), "0.xml")));
+        Assert.False(File.Exists(Path.Combine(ExtraStrings.TaskFolder(), "0.xml")));
     }
 
     [Fact]

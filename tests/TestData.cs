@@ -16,9 +16,9 @@ internal static class TestData
         EntryCache.Entries.Clear();
         EntryCache.CurrentId = -1;
         EntryCache.IsAutoSave = true;
-        if (System.IO.Directory.Exists(ExtraStrings.dh()))
+        if (System.IO.Directory.Exists(ExtraStrings.TaskFolder()))
         {
-            System.IO.Directory.Delete(ExtraStrings.dh(), true);
+            System.IO.Directory.Delete(ExtraStrings.TaskFolder(), true);
         }
     }
 
