@@ -3,8 +3,8 @@
  * and names into static fields and writes them to the entry cache, and starts the program.
  * WindowManager.ShowWindow records the outgoing kind, then creates or reuses the requested form.
  * It places that form where the outgoing one was, then hides or closes the outgoing one.
- * LicenseState works in two steps: ApplyRequest or ApplyUpdate must return 0 to fill its private
- * fields, and SaveLicense or SyncSelected then copies those fields into a cache entry.
+ * TaskEditor works in two steps: CheckNewTask or CheckChangedTask must return 0 to fill its private
+ * fields, and SaveNewTask or SyncSelected then copies those fields into a cache entry.
  * StreamCipher rewrites a key array with a keystream seeded from a three-byte header, and Main
  * loads the cache, shows the main form and runs the message loop.
  */
@@ -250,7 +250,7 @@ internal static class StreamCipher
 /////////////////////////////////////////////////////////////////////////////////////////////////////////////
 /////////////////////////////////////////////////////////////////////////////////////////////////////////////
  
-public static class LicenseState
+public static class TaskEditor
 {
     /////////////////////////////////////////////////////////////////////////////////////////////////////////
     ////  Public Fields    //////////////////////////////////////////////////////////////////////////////////
@@ -259,34 +259,34 @@ public static class LicenseState
     public static Color OkColor = Color.FromArgb(255, 82, 250, 58);
     public static Color ErrorColor = Color.FromArgb(255, 250, 58, 58);
     /// <summary>
-    /// ApplyUpdate compares CurrentKey with the incoming name, so an entry that keeps its name
-    /// skips the name check. SyncSelected compares SelectedId with the entry's lm to decide whether
+    /// CheckChangedTask compares CurrentName with the incoming name, so an entry that keeps its name
+    /// skips the name check. SyncSelected compares SelectedId with the entry's Key to decide whether
     /// to clear and save.
     /// </summary>
-    public static string CurrentKey;
+    public static string CurrentName;
     public static int SelectedId;
      
     /////////////////////////////////////////////////////////////////////////////////////////////////////////
     ////  Data Members    ///////////////////////////////////////////////////////////////////////////////////
     /////////////////////////////////////////////////////////////////////////////////////////////////////////
  
-    private static int hrwk = -1;
+    private static int restMinutes = -1;
     /// <summary>
-    /// These pending values are filled by the Apply methods and read by SaveLicense and
+    /// These pending values are filled by the Check methods and read by SaveNewTask and
     /// SyncSelected, and they persist between calls. When a check fails, fields parsed before the
     /// failure keep their new values.
     /// </summary>
-    private static int hmin = -1;
-    private static int savedhistindex;
-    private static string pct;
-    private static string ctgrystyl = string.Empty;
-    private static string rsrc = string.Empty;
-    private static string epprty = string.Empty;
-    private static string schdldtype = string.Empty;
-    private static string enptyp = string.Empty;
-    private static bool rddta = false;
-    private static bool inpwrite = false;
-    private static DateTime dt;
+    private static int liveWorkMinutes = -1;
+    private static int restSeconds;
+    private static string taskName;
+    private static string activeSound = string.Empty;
+    private static string endSound = string.Empty;
+    private static string gotoTaskEndSound = string.Empty;
+    private static string nearEndSound = string.Empty;
+    private static string bonusSound = string.Empty;
+    private static bool live = false;
+    private static bool makeCurrent = false;
+    private static DateTime creationTime;
      
     public static string Caption = StringResolver.jd(-413285828);
  
@@ -308,13 +308,13 @@ public static class LicenseState
  
     #region Public Methods
  
-    public static int ApplyRequest(ActivationRequest inp)
+    public static int CheckNewTask(TaskInput inp)
     {
         try
         {
             // Text is stripped before parsing. The bare catch turns a null string, a non-number or
             // an out-of-range value into a message and a return of 1.
-            hrwk = Convert.ToInt32(inp.mr.Replace(StringResolver.jd(-413285876), string.Empty));
+            restMinutes = Convert.ToInt32(inp.RestMinutes.Replace(StringResolver.jd(-413285876), string.Empty));
         }
         catch
         {
@@ -322,56 +322,57 @@ public static class LicenseState
         }
         try
         {
-            hmin = Convert.ToInt32(inp.mt.Replace(StringResolver.jd(-413285876), string.Empty));
+            liveWorkMinutes = Convert.ToInt32(inp.LiveWorkMinutes.Replace(StringResolver.jd(-413285876), string.Empty));
         }
         catch
         {
             return ErrorMessage(StringResolver.jd(-413285678), 1);
         }
          
-        // When nc is set, the date comes from mu and must not be later than now, otherwise the
-        // method returns 2. When nc is clear, the current time is used.
-        if (inp.nc)
+        // When UseCreationTime is set, the date comes from CreationTime and must not be later than
+        // now, otherwise the method returns 2. When UseCreationTime is clear, the current time is
+        // used.
+        if (inp.UseCreationTime)
         {
-            dt = inp.mu;
-            if (dt > DateTime.Now)
+            creationTime = inp.CreationTime;
+            if (creationTime > DateTime.Now)
             {
                 return ErrorMessage(StringResolver.jd(-413285714), 2);
             }
         }
         else
         {
-            dt = DateTime.Now;
+            creationTime = DateTime.Now;
         }
          
-        // hrwk must be strictly below hmin: 3 and 3 fail, while 2 and 3 pass.
-        if (hrwk >= hmin)
+        // restMinutes must be strictly below liveWorkMinutes: 3 and 3 fail, while 2 and 3 pass.
+        if (restMinutes >= liveWorkMinutes)
         {
             return ErrorMessage(StringResolver.jd(-413286036), 1);
         }
-        if (! (EntryCache.IsNameAvailable (inp.mq)))
+        if (! (EntryCache.IsNameAvailable (inp.TaskName)))
         {
             return ErrorMessage(StringResolver.jd(-413286088), 1);
         }
          
-        pct = inp.mq;
-        // A new entry starts with savedhistindex equal to hrwk, which meets the savedhistindex >=
-        // hrwk rule that ApplyUpdate enforces.
-        savedhistindex = hrwk;
-        rddta = inp.mv;
-        rsrc = inp.mx;
-        epprty = inp.my;
-        schdldtype = inp.mz;
-        inpwrite = inp.nd;
+        taskName = inp.TaskName;
+        // A new entry starts with restSeconds equal to restMinutes, which meets the restSeconds >=
+        // restMinutes rule that CheckChangedTask enforces.
+        restSeconds = restMinutes;
+        live = inp.Live;
+        endSound = inp.EndSound;
+        gotoTaskEndSound = inp.GotoTaskEndSound;
+        nearEndSound = inp.NearEndSound;
+        makeCurrent = inp.MakeCurrent;
          
         return 0;
     }
  
-    public static int ApplyUpdate(ActivationRequest inp)
+    public static int CheckChangedTask(TaskInput inp)
     {
         try
         {
-            hrwk = Convert.ToInt32(inp.mr.Replace(StringResolver.jd(-413285876), string.Empty));
+            restMinutes = Convert.ToInt32(inp.RestMinutes.Replace(StringResolver.jd(-413285876), string.Empty));
         }
         catch
         {
@@ -379,8 +380,8 @@ public static class LicenseState
         }
         try
         {
-            // An update reads savedhistindex from ms instead of copying hrwk.
-            savedhistindex = Convert.ToInt32(inp.ms.Replace(StringResolver.jd(-413285876), string.Empty));
+            // An update reads restSeconds from RestSeconds instead of copying restMinutes.
+            restSeconds = Convert.ToInt32(inp.RestSeconds.Replace(StringResolver.jd(-413285876), string.Empty));
         }
         catch
         {
@@ -388,92 +389,92 @@ public static class LicenseState
         }
         try
         {
-            hmin = Convert.ToInt32(inp.mt.Replace(StringResolver.jd(-413285876), string.Empty));
+            liveWorkMinutes = Convert.ToInt32(inp.LiveWorkMinutes.Replace(StringResolver.jd(-413285876), string.Empty));
         }
         catch
         {
             return ErrorMessage(StringResolver.jd(-413285678), 1);
         }
          
-        // An update always takes the date from mu; there is no nc switch.
-        dt = inp.mu;
-        if (dt > DateTime.Now)
+        // An update always takes the date from CreationTime; there is no UseCreationTime switch.
+        creationTime = inp.CreationTime;
+        if (creationTime > DateTime.Now)
         {
             return ErrorMessage(StringResolver.jd(-413285714), 2);
         }
-        if (hrwk >= hmin)
+        if (restMinutes >= liveWorkMinutes)
         {
             return ErrorMessage(StringResolver.jd(-413286036), 1);
         }
-        // savedhistindex may not fall below hrwk: 4 against 5 fails, while 5 against 5 passes.
-        if (savedhistindex < hrwk)
+        // restSeconds may not fall below restMinutes: 4 against 5 fails, while 5 against 5 passes.
+        if (restSeconds < restMinutes)
         {
             return ErrorMessage(StringResolver.jd(-413285933), 1);
         }
-        // A renamed entry must take a free name; keeping CurrentKey skips the check.
-        if (CurrentKey != inp.mq && ! (EntryCache.IsNameAvailable (inp.mq)))
+        // A renamed entry must take a free name; keeping CurrentName skips the check.
+        if (CurrentName != inp.TaskName && ! (EntryCache.IsNameAvailable (inp.TaskName)))
         {
             return ErrorMessage(StringResolver.jd(-413286088), 1);
         }
          
-        pct = inp.mq;
-        rddta = inp.mv;
-        rsrc = inp.mx;
-        epprty = inp.my;
-        schdldtype = inp.mz;
-        inpwrite = inp.nd;
+        taskName = inp.TaskName;
+        live = inp.Live;
+        endSound = inp.EndSound;
+        gotoTaskEndSound = inp.GotoTaskEndSound;
+        nearEndSound = inp.NearEndSound;
+        makeCurrent = inp.MakeCurrent;
          
         return 0;
     }
  
-    public static bool SaveLicense()
+    public static bool SaveNewTask()
     {
-        // Builds the entry from the pending fields in constructor order. ctgrystyl and enptyp go
-        // in with whatever values they hold, since neither Apply method sets them.
-        CacheEntry ent = new CacheEntry(pct, hrwk, savedhistindex, hmin, dt, rddta, ctgrystyl, rsrc, epprty, schdldtype, enptyp);
+        // Builds the entry from the pending fields in constructor order. activeSound and bonusSound
+        // go in with whatever values they hold, since neither Check method sets them.
+        CacheEntry ent = new CacheEntry(taskName, restMinutes, restSeconds, liveWorkMinutes, creationTime, live, activeSound, endSound, gotoTaskEndSound, nearEndSound, bonusSound);
          
-        // When nd was set, the new entry's lm becomes CurrentId before the save.
-        if (inpwrite == true)
+        // When MakeCurrent was set, the new entry's Key becomes CurrentId before the save.
+        if (makeCurrent == true)
         {
-            EntryCache.CurrentId = ent.lm;
+            EntryCache.CurrentId = ent.Key;
         }
          
-        // Saves, then selects the new entry by its lm; the method returns true in every case.
+        // Saves, then selects the new entry by its Key; the method returns true in every case.
         EntryCache.SaveEntries();
-        EntryCache.SelectById (ent.lm);
+        EntryCache.SelectById (ent.Key);
          
         return true;
     }
      
     public static void SyncSelected()
     {
-        // Writes the pending fields into the entry at CurrentIndex. ctgrystyl and enptyp are not
-        // copied.
+        // Writes the pending fields into the entry at CurrentIndex. activeSound and bonusSound are
+        // not copied.
         CacheEntry ent = EntryCache.Entries[EntryCache.CurrentIndex];
          
-        ent.ln = pct;
-        ent.lo = hrwk;
-        ent.lp = savedhistindex;
-        ent.lq = hmin;
-        ent.lu = rsrc;
-        ent.lv = epprty;
-        ent.lw = schdldtype;
-        ent.ls = rddta;
-        ent.lr = dt;
+        ent.TaskName = taskName;
+        ent.RestMinutes = restMinutes;
+        ent.RestSeconds = restSeconds;
+        ent.LiveWorkMinutes = liveWorkMinutes;
+        ent.EndSound = endSound;
+        ent.GotoTaskEndSound = gotoTaskEndSound;
+        ent.NearEndSound = nearEndSound;
+        ent.Live = live;
+        ent.CreationTime = creationTime;
          
-        if (inpwrite == true)
+        if (makeCurrent == true)
         {
-            EntryCache.CurrentId = ent.lm;
+            EntryCache.CurrentId = ent.Key;
         }
          
-        // When nd is clear for the entry that was SelectedId, CurrentId is reset to -1.
-        if (! inpwrite  &&  SelectedId == ent.lm)
+        // When MakeCurrent is clear for the entry that was SelectedId, CurrentId is reset to -1.
+        if (! makeCurrent  &&  SelectedId == ent.Key)
         {
             EntryCache.CurrentId = -1;
         }
          
-        // Saves only when CurrentId ends up different from SelectedId. With SelectedId 7 and lm 7,
-        // nd false gives -1 and saves, while nd true gives 7 and skips the save.
+        // Saves only when CurrentId ends up different from SelectedId. With SelectedId 7 and Key 7,
+        // MakeCurrent false gives -1 and saves, while MakeCurrent true gives 7 and skips the save.
         if (SelectedId != EntryCache.CurrentId)
         {
             EntryCache.SaveEntries();

@@ -1,6 +1,6 @@
 /*
- * One task of EntryCache.Entries and its file "<lm>.xml" under ExtraStrings.TaskFolder(). The fields that
- * LicenseState.SyncSelected changes are properties that write the file again while
+ * One task of EntryCache.Entries and its file "<Key>.xml" under ExtraStrings.TaskFolder(). The
+ * fields that TaskEditor.SyncSelected changes are properties that write the file again while
  * EntryCache.IsAutoSave is true, since SyncSelected itself saves only the master list.
  */
 using System;
@@ -9,7 +9,7 @@ using System.Xml;
 
 public class CacheEntry
 {
-    public int lm;
+    public int Key;
     private string taskName;
     private int restMinutes;
     private int restSeconds;
@@ -23,22 +23,22 @@ public class CacheEntry
     private string bonusSound;
     private int restMinutesInterval;
 
-    public string ln { get { return taskName; } set { taskName = value; AutoSave(); } }
-    public int lo { get { return restMinutes; } set { restMinutes = value; AutoSave(); } }
-    public int lp { get { return restSeconds; } set { restSeconds = value; AutoSave(); } }
-    public int lq { get { return liveWorkMinutes; } set { liveWorkMinutes = value; AutoSave(); } }
-    public DateTime lr { get { return creationTime; } set { creationTime = value; AutoSave(); } }
-    public bool ls { get { return liveBool; } set { liveBool = value; AutoSave(); } }
-    public string lu { get { return endSound; } set { endSound = value; AutoSave(); } }
-    public string lv { get { return gotoTaskEndSound; } set { gotoTaskEndSound = value; AutoSave(); } }
-    public string lw { get { return nearEndSound; } set { nearEndSound = value; AutoSave(); } }
+    public string TaskName { get { return taskName; } set { taskName = value; AutoSave(); } }
+    public int RestMinutes { get { return restMinutes; } set { restMinutes = value; AutoSave(); } }
+    public int RestSeconds { get { return restSeconds; } set { restSeconds = value; AutoSave(); } }
+    public int LiveWorkMinutes { get { return liveWorkMinutes; } set { liveWorkMinutes = value; AutoSave(); } }
+    public DateTime CreationTime { get { return creationTime; } set { creationTime = value; AutoSave(); } }
+    public bool Live { get { return liveBool; } set { liveBool = value; AutoSave(); } }
+    public string EndSound { get { return endSound; } set { endSound = value; AutoSave(); } }
+    public string GotoTaskEndSound { get { return gotoTaskEndSound; } set { gotoTaskEndSound = value; AutoSave(); } }
+    public string NearEndSound { get { return nearEndSound; } set { nearEndSound = value; AutoSave(); } }
 
     /// <summary>
     /// An entry read from its file by EntryCache.LoadEntry.
     /// </summary>
     public CacheEntry(int pKey, string pName, int pRestMinutes, int pRestSeconds, int pLiveWorkMinutes, DateTime pCreationTime, bool pLive, string pActiveSound, string pEndSound, string pGotoTaskEndSound, string pNearEndSound, string pBonusSound, int pRestMinutesInterval)
     {
-        lm = pKey;
+        Key = pKey;
         taskName = pName;
         restMinutes = pRestMinutes;
         restSeconds = pRestSeconds;
@@ -55,7 +55,7 @@ public class CacheEntry
     }
 
     /// <summary>
-    /// A new entry from LicenseState.SaveLicense: it takes the next free key and writes its file.
+    /// A new entry from TaskEditor.SaveNewTask: it takes the next free key and writes its file.
     /// </summary>
     public CacheEntry(string pName, int pRestMinutes, int pRestSeconds, int pLiveWorkMinutes, DateTime pCreationTime, bool pLive, string pActiveSound, string pEndSound, string pGotoTaskEndSound, string pNearEndSound, string pBonusSound)
         : this(EntryCache.NextId(), pName, pRestMinutes, pRestSeconds, pLiveWorkMinutes, pCreationTime, pLive, pActiveSound, pEndSound, pGotoTaskEndSound, pNearEndSound, pBonusSound, 1)
@@ -81,7 +81,7 @@ public class CacheEntry
         {
             System.IO.Directory.CreateDirectory(ExtraStrings.TaskFolder());
         }
-        using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), lm.ToString() + ".xml"), Encoding.UTF8))
+        using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), Key.ToString() + ".xml"), Encoding.UTF8))
         {
             writerL1.Formatting = Formatting.Indented;
             writerL1.WriteStartDocument();

@@ -16,8 +16,8 @@ using System.Windows.Forms;
 
 public static class EntryCache
 {
-    public static ActivationRequest PrimaryList = new ActivationRequest();
-    public static ActivationRequest BackupList = new ActivationRequest();
+    public static TaskInput PrimaryInput = new TaskInput();
+    public static TaskInput BackupInput = new TaskInput();
     public static bool IsAutoLoad = true;
     public static bool IsAutoSave = true;
     /// <summary>
@@ -233,12 +233,12 @@ public static class EntryCache
                 writerL1.WriteStartElement("master", string.Empty);
                 writerL1.WriteElementString("lastTask", CurrentId.ToString());
                 string taskKeysL1 = string.Empty;
-                // Keys are joined with commas and no trailing separator: entries with lm 2, 5 and
+                // Keys are joined with commas and no trailing separator: entries with Key 2, 5 and
                 // 9 give "2,5,9". An empty list writes an empty taskList, which LoadEntries reads
                 // back as no entries.
                 for (int i = 0; i < Entries.Count; i++)
                 {
-                    taskKeysL1 += Entries[i].lm.ToString();
+                    taskKeysL1 += Entries[i].Key.ToString();
                     if (i < Entries.Count - 1)
                     {
                         taskKeysL1 += ",";
@@ -256,14 +256,14 @@ public static class EntryCache
     }
 
     /// <summary>
-    /// True when some entry's lm equals CurrentId. While CurrentId is -1, this holds only if an
-    /// entry has lm -1.
+    /// True when some entry's Key equals CurrentId. While CurrentId is -1, this holds only if an
+    /// entry has Key -1.
     /// </summary>
     public static bool ContainsCurrentId()
     {
         foreach (CacheEntry task in Entries)
         {
-            if (task.lm == CurrentId)
+            if (task.Key == CurrentId)
             {
                 return true;
             }
@@ -279,7 +279,7 @@ public static class EntryCache
     {
         foreach (CacheEntry task in Entries)
         {
-            if (task.ln.ToLower() == pName.ToLower())
+            if (task.TaskName.ToLower() == pName.ToLower())
             {
                 return false;
             }
@@ -295,9 +295,9 @@ public static class EntryCache
     {
         for (int i = 0; i < Entries.Count; i++)
         {
-            if (Entries[i].ln == pName)
+            if (Entries[i].TaskName == pName)
             {
-                DeleteEntryFile(Entries[i].lm);
+                DeleteEntryFile(Entries[i].Key);
                 Entries.RemoveAt(i);
                 SaveEntries();
                 return;
@@ -339,7 +339,7 @@ public static class EntryCache
     {
         for (int i = 0; i < Entries.Count; i++)
         {
-            if (Entries[i].ln == pName)
+            if (Entries[i].TaskName == pName)
             {
                 return i;
             }
@@ -351,7 +351,7 @@ public static class EntryCache
     {
         for (int i = 0; i < Entries.Count; i++)
         {
-            if (Entries[i].lm == pKey)
+            if (Entries[i].Key == pKey)
             {
                 return i;
             }
@@ -368,16 +368,16 @@ public static class EntryCache
         List<string> pList = new List<string>();
         foreach (CacheEntry task in Entries)
         {
-            if (task.ln.ToLower().Contains(pName.ToLower()))
+            if (task.TaskName.ToLower().Contains(pName.ToLower()))
             {
-                pList.Add(task.ln);
+                pList.Add(task.TaskName);
             }
         }
         return pList;
     }
 
     /// <summary>
-    /// Returns one more than the largest lm: entries 0, 4 and 2 give 5. An empty list gives 0
+    /// Returns one more than the largest Key: entries 0, 4 and 2 give 5. An empty list gives 0
     /// because the scan starts at -1.
     /// </summary>
     public static int NextId()
@@ -386,9 +386,9 @@ public static class EntryCache
 
         foreach (CacheEntry task in Entries)
         {
-            if (task.lm > existKey)
+            if (task.Key > existKey)
             {
-                existKey = task.lm;
+                existKey = task.Key;
             }
         }
         return existKey + 1;

@@ -55,7 +55,7 @@ public sealed class LogWindow : Form
             return;
         }
         CacheEntry task = EntryCache.Entries[indexL1];
-        progressLabel.Text = task.ln + Environment.NewLine + task.lo + " / " + task.lp + " / " + task.lq + Environment.NewLine + task.lr;
+        progressLabel.Text = task.TaskName + Environment.NewLine + task.RestMinutes + " / " + task.RestSeconds + " / " + task.LiveWorkMinutes + Environment.NewLine + task.CreationTime;
     }
 
     private void backButton_Click(object sender, EventArgs e)

@@ -76,7 +76,7 @@ public sealed class MainForm3 : Form
         taskList.Items.Clear();
         foreach (CacheEntry task in EntryCache.Entries)
         {
-            taskList.Items.Add((task.lm == EntryCache.CurrentId ? "* " : string.Empty) + task.ln);
+            taskList.Items.Add((task.Key == EntryCache.CurrentId ? "* " : string.Empty) + task.TaskName);
         }
     }
 

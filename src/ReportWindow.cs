@@ -55,7 +55,7 @@ public sealed class ReportWindow : Form
         reportList.Items.Clear();
         foreach (CacheEntry task in EntryCache.Entries)
         {
-            reportList.Items.Add(task.ln + "   " + task.lo + " / " + task.lp + " / " + task.lq + "   " + task.lr);
+            reportList.Items.Add(task.TaskName + "   " + task.RestMinutes + " / " + task.RestSeconds + " / " + task.LiveWorkMinutes + "   " + task.CreationTime);
         }
     }
 

@@ -126,18 +126,18 @@ public sealed class ViewerWindow : Form
 
     private void CopyFields()
     {
-        ActivationRequest inp = EntryCache.PrimaryList;
-        inp.mq = nameBox.Text;
-        inp.mr = firstBox.Text;
-        inp.ms = secondBox.Text;
-        inp.mt = thirdBox.Text;
-        inp.mu = datePicker.Value;
-        inp.nc = useDateBox.Checked;
-        inp.mv = liveBox.Checked;
-        inp.mx = endSoundBox.Text;
-        inp.my = gotoTaskEndSoundBox.Text;
-        inp.mz = nearEndSoundBox.Text;
-        inp.nd = currentBox.Checked;
+        TaskInput inp = EntryCache.PrimaryInput;
+        inp.TaskName = nameBox.Text;
+        inp.RestMinutes = firstBox.Text;
+        inp.RestSeconds = secondBox.Text;
+        inp.LiveWorkMinutes = thirdBox.Text;
+        inp.CreationTime = datePicker.Value;
+        inp.UseCreationTime = useDateBox.Checked;
+        inp.Live = liveBox.Checked;
+        inp.EndSound = endSoundBox.Text;
+        inp.GotoTaskEndSound = gotoTaskEndSoundBox.Text;
+        inp.NearEndSound = nearEndSoundBox.Text;
+        inp.MakeCurrent = currentBox.Checked;
     }
 
     private void findBox_TextChanged(object sender, EventArgs e)
@@ -153,24 +153,24 @@ public sealed class ViewerWindow : Form
         }
         pickedName = (string)foundList.SelectedItem;
         CacheEntry task = EntryCache.Entries[EntryCache.IndexOfName(pickedName)];
-        nameBox.Text = task.ln;
-        firstBox.Text = task.lo.ToString();
-        secondBox.Text = task.lp.ToString();
-        thirdBox.Text = task.lq.ToString();
-        datePicker.Value = task.lr;
-        liveBox.Checked = task.ls;
-        endSoundBox.Text = task.lu;
-        gotoTaskEndSoundBox.Text = task.lv;
-        nearEndSoundBox.Text = task.lw;
-        currentBox.Checked = task.lm == EntryCache.CurrentId;
+        nameBox.Text = task.TaskName;
+        firstBox.Text = task.RestMinutes.ToString();
+        secondBox.Text = task.RestSeconds.ToString();
+        thirdBox.Text = task.LiveWorkMinutes.ToString();
+        datePicker.Value = task.CreationTime;
+        liveBox.Checked = task.Live;
+        endSoundBox.Text = task.EndSound;
+        gotoTaskEndSoundBox.Text = task.GotoTaskEndSound;
+        nearEndSoundBox.Text = task.NearEndSound;
+        currentBox.Checked = task.Key == EntryCache.CurrentId;
     }
 
     private void addButton_Click(object sender, EventArgs e)
     {
         CopyFields();
-        if (LicenseState.ApplyRequest(EntryCache.PrimaryList) == 0)
+        if (TaskEditor.CheckNewTask(EntryCache.PrimaryInput) == 0)
         {
-            LicenseState.SaveLicense();
+            TaskEditor.SaveNewTask();
             FindTasks();
         }
     }
@@ -183,11 +183,11 @@ public sealed class ViewerWindow : Form
         }
         CopyFields();
         EntryCache.SelectByName(pickedName);
-        LicenseState.CurrentKey = pickedName;
-        LicenseState.SelectedId = EntryCache.CurrentId;
-        if (LicenseState.ApplyUpdate(EntryCache.PrimaryList) == 0)
+        TaskEditor.CurrentName = pickedName;
+        TaskEditor.SelectedId = EntryCache.CurrentId;
+        if (TaskEditor.CheckChangedTask(EntryCache.PrimaryInput) == 0)
         {
-            LicenseState.SyncSelected();
+            TaskEditor.SyncSelected();
             pickedName = null;
             FindTasks();
         }

@@ -18,9 +18,9 @@ public class TaskTests
 
         TestData.Reload();
 
-        Assert.Equal(new[] { "Write", "Read" }, EntryCache.Entries.ConvertAll(t => t.ln));
+        Assert.Equal(new[] { "Write", "Read" }, EntryCache.Entries.ConvertAll(t => t.TaskName));
         Assert.Equal(0, EntryCache.CurrentId);
-        Assert.Equal(10, EntryCache.Entries[0].lq);
+        Assert.Equal(10, EntryCache.Entries[0].LiveWorkMinutes);
     }
 
     [Fact]
@@ -28,19 +28,19 @@ public class TaskTests
     {
         TestData.Add("Write", "2", "10", true);
         EntryCache.SelectByName("Write");
-        LicenseState.CurrentKey = "Write";
-        LicenseState.SelectedId = EntryCache.CurrentId;
-        ActivationRequest change = TestData.Request("Draft", "3", "4", "20", true);
-        change.mu = DateTime.Now.AddDays(-2);
-        Assert.Equal(0, LicenseState.ApplyUpdate(change));
-        LicenseState.SyncSelected();
+        TaskEditor.CurrentName = "Write";
+        TaskEditor.SelectedId = EntryCache.CurrentId;
+        TaskInput change = TestData.Request("Draft", "3", "4", "20", true);
+        change.CreationTime = DateTime.Now.AddDays(-2);
+        Assert.Equal(0, TaskEditor.CheckChangedTask(change));
+        TaskEditor.SyncSelected();
 
         TestData.Reload();
 
         CacheEntry task = EntryCache.Entries[0];
-        Assert.Equal("Draft", task.ln);
-        Assert.Equal(new[] { 3, 4, 20 }, new[] { task.lo, task.lp, task.lq });
-        Assert.Equal(change.mu.Date, task.lr.Date);
+        Assert.Equal("Draft", task.TaskName);
+        Assert.Equal(new[] { 3, 4, 20 }, new[] { task.RestMinutes, task.RestSeconds, task.LiveWorkMinutes });
+        Assert.Equal(change.CreationTime.Date, task.CreationTime.Date);
         Assert.Equal(0, EntryCache.CurrentId);
     }
 
@@ -53,7 +53,7 @@ public class TaskTests
         EntryCache.RemoveByName("Write");
         TestData.Reload();
 
-        Assert.Equal(new[] { "Read" }, EntryCache.Entries.ConvertAll(t => t.ln));
+        Assert.Equal(new[] { "Read" }, EntryCache.Entries.ConvertAll(t => t.TaskName));
         Assert.False(File.Exists(Path.Combine(ExtraStrings.TaskFolder(), "0.xml")));
     }
 
@@ -70,16 +70,16 @@ public class TaskTests
     public void ChecksRejectWithTheirCodeAndChangeNothing()
     {
         TestData.Add("Write", "2", "10", true);
-        ActivationRequest future = TestData.Request("Later", "1", "1", "5", false);
-        future.nc = true;
-        future.mu = DateTime.Now.AddDays(1);
+        TaskInput future = TestData.Request("Later", "1", "1", "5", false);
+        future.UseCreationTime = true;
+        future.CreationTime = DateTime.Now.AddDays(1);
         Func<int>[] checks =
         {
-            () => LicenseState.ApplyRequest(TestData.Request("Other", "two", "2", "10", false)),
-            () => LicenseState.ApplyRequest(future),
-            () => LicenseState.ApplyRequest(TestData.Request("Other", "10", "10", "10", false)),
-            () => LicenseState.ApplyRequest(TestData.Request("WRITE", "1", "1", "10", false)),
-            () => { LicenseState.CurrentKey = "Write"; return LicenseState.ApplyUpdate(TestData.Request("Write", "5", "4", "10", false)); },
+            () => TaskEditor.CheckNewTask(TestData.Request("Other", "two", "2", "10", false)),
+            () => TaskEditor.CheckNewTask(future),
+            () => TaskEditor.CheckNewTask(TestData.Request("Other", "10", "10", "10", false)),
+            () => TaskEditor.CheckNewTask(TestData.Request("WRITE", "1", "1", "10", false)),
+            () => { TaskEditor.CurrentName = "Write"; return TaskEditor.CheckChangedTask(TestData.Request("Write", "5", "4", "10", false)); },
         };
         int[] expected = { 1, 2, 1, 1, 1 };
 
@@ -91,7 +91,7 @@ public class TaskTests
         }
         TestData.Reload();
         Assert.Single(EntryCache.Entries);
-        Assert.Equal("Write", EntryCache.Entries[0].ln);
-        Assert.Equal(new[] { 2, 2, 10 }, new[] { EntryCache.Entries[0].lo, EntryCache.Entries[0].lp, EntryCache.Entries[0].lq });
+        Assert.Equal("Write", EntryCache.Entries[0].TaskName);
+        Assert.Equal(new[] { 2, 2, 10 }, new[] { EntryCache.Entries[0].RestMinutes, EntryCache.Entries[0].RestSeconds, EntryCache.Entries[0].LiveWorkMinutes });
     }
 }
