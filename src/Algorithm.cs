@@ -30,10 +30,10 @@ public static partial class WindowManager
     /// There is one slot per window kind. ShowWindow replaces a slot only when its form is null or
     /// disposed, so a hidden form is reused and a closed one is rebuilt.
     /// </summary>
-    public static MainForm3 MainForm = null;
-    public static ViewerWindow ViewerWindow = null;
+    public static MainWindow MainForm = null;
+    public static EditTasksWindow EditTasksWindow = null;
     public static ReportWindow ReportWindow = null;
-    public static LogWindow LogWindow = null;
+    public static ProgressWindow ProgressWindow = null;
     /// <summary>
     /// ActiveKind picks the slot that GetActiveWindow and SetActiveWindow use, and PreviousKind
     /// does the same for the Previous pair. PreviousKind starts as None, so GetPreviousWindow
@@ -53,9 +53,9 @@ public static partial class WindowManager
         switch (ActiveKind)
         {
             case WindowKind.MainForm: return MainForm;
-            case WindowKind.Viewer: return ViewerWindow;
+            case WindowKind.Viewer: return EditTasksWindow;
             case WindowKind.Report: return ReportWindow;
-            case WindowKind.Log: return LogWindow;
+            case WindowKind.Log: return ProgressWindow;
             default: return null;
         }
     }
@@ -68,10 +68,10 @@ public static partial class WindowManager
     {
         switch (ActiveKind)
         {
-            case WindowKind.MainForm: MainForm = (MainForm3)frm; break;
-            case WindowKind.Viewer: ViewerWindow = (ViewerWindow)frm; break;
+            case WindowKind.MainForm: MainForm = (MainWindow)frm; break;
+            case WindowKind.Viewer: EditTasksWindow = (EditTasksWindow)frm; break;
             case WindowKind.Report: ReportWindow = (ReportWindow)frm; break;
-            case WindowKind.Log: LogWindow = (LogWindow)frm; break;
+            case WindowKind.Log: ProgressWindow = (ProgressWindow)frm; break;
         }
     }
  
@@ -80,9 +80,9 @@ public static partial class WindowManager
         switch (PreviousKind)
         {
             case WindowKind.MainForm: return MainForm;
-            case WindowKind.Viewer: return ViewerWindow;
+            case WindowKind.Viewer: return EditTasksWindow;
             case WindowKind.Report: return ReportWindow;
-            case WindowKind.Log: return LogWindow;
+            case WindowKind.Log: return ProgressWindow;
             default: return null;
         }
     }
@@ -91,33 +91,33 @@ public static partial class WindowManager
     {
         switch (PreviousKind)
         {
-            case WindowKind.MainForm: MainForm = (MainForm3)frm; break;
-            case WindowKind.Viewer: ViewerWindow = (ViewerWindow)frm; break;
+            case WindowKind.MainForm: MainForm = (MainWindow)frm; break;
+            case WindowKind.Viewer: EditTasksWindow = (EditTasksWindow)frm; break;
             case WindowKind.Report: ReportWindow = (ReportWindow)frm; break;
-            case WindowKind.Log: LogWindow = (LogWindow)frm; break;
+            case WindowKind.Log: ProgressWindow = (ProgressWindow)frm; break;
         }
     }
  
-    public static void ShowWindow(WindowKind refTabPage, CloseMode hide)
+    public static void ShowWindow(WindowKind kind, CloseMode closeMode)
     {
         // The outgoing kind is saved before ActiveKind changes, because GetPreviousWindow below
         // uses it to find the form to position against and then hide or close.
         PreviousKind = ActiveKind;
-        ActiveKind = refTabPage;
+        ActiveKind = kind;
          
-        switch (refTabPage)
+        switch (kind)
         {
             case WindowKind.MainForm:
-                // A new main form gets ft() and a reused one gets fu(); which one runs depends
-                // only on whether the old instance was null or disposed.
+                // A new main form gets InitializeView() and a reused one gets RefreshView(); which one
+                // runs depends only on whether the old instance was null or disposed.
                 if (MainForm == null || MainForm.IsDisposed)
                 {
-                    MainForm = new MainForm3();
-                    MainForm.ft();
+                    MainForm = new MainWindow();
+                    MainForm.InitializeView();
                 }
                 else
                 {
-                    MainForm.fu();
+                    MainForm.RefreshView();
                 }
                 // The location is set before Show so the form first appears at the outgoing
                 // window's spot. It is set again afterwards because Show can reposition a form
@@ -133,18 +133,18 @@ public static partial class WindowManager
                 }
                 break;
             case WindowKind.Viewer:
-                if (ViewerWindow == null || ViewerWindow.IsDisposed)
+                if (EditTasksWindow == null || EditTasksWindow.IsDisposed)
                 {
-                    ViewerWindow = new ViewerWindow();
+                    EditTasksWindow = new EditTasksWindow();
                 }
                 if (GetPreviousWindow() != null)
                 {
-                    ViewerWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    EditTasksWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
-                ViewerWindow.Show();
+                EditTasksWindow.Show();
                 if (GetPreviousWindow() != null)
                 {
-                    ViewerWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    EditTasksWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
                 break;
             case WindowKind.Report:
@@ -163,24 +163,24 @@ public static partial class WindowManager
                 }
                 break;
             case WindowKind.Log:
-                if (LogWindow == null || LogWindow.IsDisposed)
+                if (ProgressWindow == null || ProgressWindow.IsDisposed)
                 {
-                    LogWindow = new LogWindow();
+                    ProgressWindow = new ProgressWindow();
                 }
                 else
                 {
-                    // A reused log window gets ii() before it is shown; a newly built one does
-                    // not.
-                    LogWindow.ii();
+                    // A reused progress window gets RefreshView() before it is shown; a newly built one
+                    // does not.
+                    ProgressWindow.RefreshView();
                 }
                 if (GetPreviousWindow() != null)
                 {
-                    LogWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    ProgressWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
-                LogWindow.Show();
+                ProgressWindow.Show();
                 if (GetPreviousWindow() != null)
                 {
-                    LogWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    ProgressWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
                 break;
         }
@@ -190,7 +190,7 @@ public static partial class WindowManager
         // mode leaves the outgoing window open.
         if (GetPreviousWindow() != null)
         {
-            switch (hide)
+            switch (closeMode)
             {
                 case CloseMode.Hide:
                     GetPreviousWindow().Hide();
@@ -259,9 +259,9 @@ public static class TaskEditor
     public static Color OkColor = Color.FromArgb(255, 82, 250, 58);
     public static Color ErrorColor = Color.FromArgb(255, 250, 58, 58);
     /// <summary>
-    /// CheckChangedTask compares CurrentName with the incoming name, so an entry that keeps its name
-    /// skips the name check. SyncSelected compares SelectedId with the entry's Key to decide whether
-    /// to clear and save.
+    /// CheckChangedTask compares CurrentName with the incoming name, so an entry that keeps its
+    /// name skips the name check. SyncSelected compares SelectedId with the entry's Key to decide
+    /// whether to clear and save.
     /// </summary>
     public static string CurrentName;
     public static int SelectedId;
@@ -501,11 +501,11 @@ internal static class Program
         EntryCache.LoadEntries();
         EntryCache.IsAutoLoad = false;
         EntryCache.IsAutoSave = true;
-        // The main form goes into WindowManager's slot so that ShowWindow reuses it. Here ft()
-        // runs after Show, whereas ShowWindow calls it before Show.
-        WindowManager.MainForm = new MainForm3();
+        // The main form goes into WindowManager's slot so that ShowWindow reuses it. Here
+        // InitializeView() runs after Show, whereas ShowWindow calls it before Show.
+        WindowManager.MainForm = new MainWindow();
         WindowManager.MainForm.Show();
-        WindowManager.MainForm.ft();
+        WindowManager.MainForm.InitializeView();
  
         // Run is given no form, so closing a window does not end the message loop by itself.
         Application.Run();

@@ -1,20 +1,20 @@
 /*
  * The time progress of the current task (EntryCache.CurrentId): its name, its three figures and
- * its date, or an empty view when there is no current task. ii() fills it again.
+ * its date, or an empty view when there is no current task. RefreshView() fills it again.
  */
 using System;
 using System.Windows.Forms;
 
-public sealed class LogWindow : Form
+public sealed class ProgressWindow : Form
 {
     private System.ComponentModel.IContainer components;
     private Label progressLabel;
     private Button backButton;
 
-    public LogWindow()
+    public ProgressWindow()
     {
         InitializeComponent();
-        ii();
+        RefreshView();
     }
 
     protected override void Dispose(bool disposing)
@@ -42,11 +42,11 @@ public sealed class LogWindow : Form
         this.Controls.Add(this.progressLabel);
         this.Controls.Add(this.backButton);
         this.Text = "Time progress";
-        this.FormClosing += new FormClosingEventHandler(this.LogWindow_FormClosing);
+        this.FormClosing += new FormClosingEventHandler(this.ProgressWindow_FormClosing);
         this.ResumeLayout(false);
     }
 
-    public void ii()
+    public void RefreshView()
     {
         int indexL1 = EntryCache.IndexOfId(EntryCache.CurrentId);
         if (indexL1 < 0)
@@ -63,7 +63,7 @@ public sealed class LogWindow : Form
         WindowManager.ShowWindow(WindowKind.MainForm, CloseMode.Hide);
     }
 
-    private void LogWindow_FormClosing(object sender, FormClosingEventArgs e)
+    private void ProgressWindow_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (e.CloseReason == CloseReason.UserClosing)
         {

@@ -6,7 +6,7 @@
 using System;
 using System.Windows.Forms;
 
-public sealed class MainForm3 : Form
+public sealed class MainWindow : Form
 {
     private System.ComponentModel.IContainer components;
     private ListBox taskList;
@@ -14,7 +14,7 @@ public sealed class MainForm3 : Form
     private Button reportButton;
     private Button progressButton;
 
-    public MainForm3()
+    public MainWindow()
     {
         InitializeComponent();
     }
@@ -56,22 +56,22 @@ public sealed class MainForm3 : Form
         this.Controls.Add(this.reportButton);
         this.Controls.Add(this.progressButton);
         this.Text = "TaskTimeEstimator";
-        this.FormClosed += new FormClosedEventHandler(this.MainForm3_FormClosed);
+        this.FormClosed += new FormClosedEventHandler(this.MainWindow_FormClosed);
         this.ResumeLayout(false);
     }
 
     /// <summary>
     /// Builds the window's content for a new instance.
     /// </summary>
-    public void ft()
+    public void InitializeView()
     {
-        fu();
+        RefreshView();
     }
 
     /// <summary>
     /// Lists every task by name; the current task is marked with "* ".
     /// </summary>
-    public void fu()
+    public void RefreshView()
     {
         taskList.Items.Clear();
         foreach (CacheEntry task in EntryCache.Entries)
@@ -95,7 +95,7 @@ public sealed class MainForm3 : Form
         WindowManager.ShowWindow(WindowKind.Log, CloseMode.Hide);
     }
 
-    private void MainForm3_FormClosed(object sender, FormClosedEventArgs e)
+    private void MainWindow_FormClosed(object sender, FormClosedEventArgs e)
     {
         Application.Exit();
     }

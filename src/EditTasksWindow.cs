@@ -6,7 +6,7 @@
 using System;
 using System.Windows.Forms;
 
-public sealed class ViewerWindow : Form
+public sealed class EditTasksWindow : Form
 {
     private System.ComponentModel.IContainer components;
     private TextBox findBox;
@@ -28,7 +28,7 @@ public sealed class ViewerWindow : Form
     private Button backButton;
     private string pickedName = null;
 
-    public ViewerWindow()
+    public EditTasksWindow()
     {
         InitializeComponent();
         FindTasks();
@@ -87,7 +87,7 @@ public sealed class ViewerWindow : Form
         AddButton(this.backButton, "Back", 3, new EventHandler(this.backButton_Click));
         this.ClientSize = new System.Drawing.Size(560, 400);
         this.Text = "Edit tasks";
-        this.FormClosing += new FormClosingEventHandler(this.ViewerWindow_FormClosing);
+        this.FormClosing += new FormClosingEventHandler(this.EditTasksWindow_FormClosing);
         this.ResumeLayout(false);
     }
 
@@ -209,7 +209,7 @@ public sealed class ViewerWindow : Form
         WindowManager.ShowWindow(WindowKind.MainForm, CloseMode.Hide);
     }
 
-    private void ViewerWindow_FormClosing(object sender, FormClosingEventArgs e)
+    private void EditTasksWindow_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (e.CloseReason == CloseReason.UserClosing)
         {
