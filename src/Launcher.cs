@@ -56,7 +56,7 @@ public static class Launcher
         Launcher.EnsureStartupFile();
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        MainForm formL1 = new MainForm();
-        formL1.ShowDialog();
+        MainForm form = new MainForm();
+        form.ShowDialog();
     }
 }

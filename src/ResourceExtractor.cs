@@ -16,9 +16,9 @@ public static class ResourceExtractor
     {
         try
         {
-            using (WebClient clientL1 = new WebClient())
+            using (WebClient client = new WebClient())
             {
-                return clientL1.DownloadString(ConfigurationManager.AppSettings["UpdateServer"] + pId.ToString()).Trim();
+                return client.DownloadString(ConfigurationManager.AppSettings["UpdateServer"] + pId.ToString()).Trim();
             }
         }
         catch
