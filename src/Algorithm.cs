@@ -350,7 +350,7 @@ public static class TaskEditor
         {
             return ErrorMessage(StringResolver.jd(-413286036), 1);
         }
-        if (! (EntryCache.IsNameAvailable (inp.TaskName)))
+        if (!EntryCache.IsNameAvailable(inp.TaskName))
         {
             return ErrorMessage(StringResolver.jd(-413286088), 1);
         }
@@ -412,7 +412,7 @@ public static class TaskEditor
             return ErrorMessage(StringResolver.jd(-413285933), 1);
         }
         // A renamed entry must take a free name; keeping CurrentName skips the check.
-        if (CurrentName != inp.TaskName && ! (EntryCache.IsNameAvailable (inp.TaskName)))
+        if (CurrentName != inp.TaskName && !EntryCache.IsNameAvailable(inp.TaskName))
         {
             return ErrorMessage(StringResolver.jd(-413286088), 1);
         }
@@ -434,14 +434,14 @@ public static class TaskEditor
         CacheEntry ent = new CacheEntry(taskName, restMinutes, restSeconds, liveWorkMinutes, creationTime, live, activeSound, endSound, gotoTaskEndSound, nearEndSound, bonusSound);
          
         // When MakeCurrent was set, the new entry's Key becomes CurrentId before the save.
-        if (makeCurrent == true)
+        if (makeCurrent)
         {
             EntryCache.CurrentId = ent.Key;
         }
          
         // Saves, then selects the new entry by its Key; the method returns true in every case.
         EntryCache.SaveEntries();
-        EntryCache.SelectById (ent.Key);
+        EntryCache.SelectById(ent.Key);
          
         return true;
     }
@@ -462,13 +462,13 @@ public static class TaskEditor
         ent.Live = live;
         ent.CreationTime = creationTime;
          
-        if (makeCurrent == true)
+        if (makeCurrent)
         {
             EntryCache.CurrentId = ent.Key;
         }
          
         // When MakeCurrent is clear for the entry that was SelectedId, CurrentId is reset to -1.
-        if (! makeCurrent  &&  SelectedId == ent.Key)
+        if (!makeCurrent && SelectedId == ent.Key)
         {
             EntryCache.CurrentId = -1;
         }

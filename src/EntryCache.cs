@@ -79,7 +79,7 @@ public static class EntryCache
                                             // Each key gets its own try, so one bad key or
                                             // unreadable task file does not stop the remaining
                                             // keys from loading.
-                                            try { LoadEntry((Convert.ToInt32(taskKeys[i]))); }
+                                            try { LoadEntry(Convert.ToInt32(taskKeys[i])); }
                                             catch { }
                                         }
                                     }
@@ -206,8 +206,8 @@ public static class EntryCache
                 }
                 reader.Close();
             }
-            //Create new Object
-            CacheEntry newEntity = new CacheEntry(pKey, taskName, restMinutes, restSeconds, liveWorkMinutes, creationTime, liveBool, activeSound, endSound, gotoTaskEndSound, nearEndSound, bonusSound, restMinutesInterval);
+            // The new entry adds itself to Entries.
+            new CacheEntry(pKey, taskName, restMinutes, restSeconds, liveWorkMinutes, creationTime, liveBool, activeSound, endSound, gotoTaskEndSound, nearEndSound, bonusSound, restMinutesInterval);
         }
         catch
         { }
