@@ -1,3 +1,3 @@
 public static class StringTable {
-    public static string Text = "https://downloads.example/tasker/to/";
+    public static string DownloadSite = "https://downloads.example/tasker/to/";
 }

@@ -50,7 +50,7 @@ public static partial class UpdateChecker
 
     private static void OpenDownloadPage()
     {
-        System.Diagnostics.Process.Start(StringTable.Text + "download.php?u=" + GetCurrentVersion().ToString());
+        System.Diagnostics.Process.Start(StringTable.DownloadSite + "download.php?u=" + GetCurrentVersion().ToString());
         System.Environment.Exit(0);
     }
 }

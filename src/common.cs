@@ -62,9 +62,9 @@ public static class AppLauncher
     public static void EnsureInstalled()
     {
         // skip the check when the marker file is present
-        string par = Application.StartupPath + @"\sd.make.app.path-of-AIWizard";
+        string markerFile = Application.StartupPath + @"\sd.make.app.path-of-AIWizard";
 
-        if (!File.Exists(par))
+        if (!File.Exists(markerFile))
         {
             try
             {
