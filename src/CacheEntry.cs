@@ -81,25 +81,25 @@ public class CacheEntry
         {
             System.IO.Directory.CreateDirectory(ExtraStrings.TaskFolder());
         }
-        using (XmlTextWriter writer = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), Key.ToString() + ".xml"), Encoding.UTF8))
+        using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), Key.ToString() + ".xml"), Encoding.UTF8))
         {
-            writer.Formatting = Formatting.Indented;
-            writer.WriteStartDocument();
-            writer.WriteStartElement("master", string.Empty);
-            writer.WriteElementString("taskName", taskName);
-            writer.WriteElementString("restMinutes", restMinutes.ToString());
-            writer.WriteElementString("restSeconds", restSeconds.ToString());
-            writer.WriteElementString("liveWorkMinutes", liveWorkMinutes.ToString());
-            writer.WriteElementString("creationTime", creationTime.ToString());
-            writer.WriteElementString("liveBool", liveBool.ToString());
-            writer.WriteElementString("activeSound", activeSound);
-            writer.WriteElementString("endSound", endSound);
-            writer.WriteElementString("gotoTaskEndSound", gotoTaskEndSound);
-            writer.WriteElementString("nearEndSound", nearEndSound);
-            writer.WriteElementString("bonusSound", bonusSound);
-            writer.WriteElementString("restMinutesInterval", restMinutesInterval.ToString());
-            writer.WriteEndElement();
-            writer.WriteEndDocument();
+            writerL1.Formatting = Formatting.Indented;
+            writerL1.WriteStartDocument();
+            writerL1.WriteStartElement("master", string.Empty);
+            writerL1.WriteElementString("taskName", taskName);
+            writerL1.WriteElementString("restMinutes", restMinutes.ToString());
+            writerL1.WriteElementString("restSeconds", restSeconds.ToString());
+            writerL1.WriteElementString("liveWorkMinutes", liveWorkMinutes.ToString());
+            writerL1.WriteElementString("creationTime", creationTime.ToString());
+            writerL1.WriteElementString("liveBool", liveBool.ToString());
+            writerL1.WriteElementString("activeSound", activeSound);
+            writerL1.WriteElementString("endSound", endSound);
+            writerL1.WriteElementString("gotoTaskEndSound", gotoTaskEndSound);
+            writerL1.WriteElementString("nearEndSound", nearEndSound);
+            writerL1.WriteElementString("bonusSound", bonusSound);
+            writerL1.WriteElementString("restMinutesInterval", restMinutesInterval.ToString());
+            writerL1.WriteEndElement();
+            writerL1.WriteEndDocument();
         }
     }
 }

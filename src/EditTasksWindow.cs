@@ -96,13 +96,13 @@ public sealed class EditTasksWindow : Form
     /// </summary>
     private void AddField(string pCaption, Control pField, int pRow)
     {
-        Label caption = new Label();
-        caption.Text = pCaption;
-        caption.Location = pRow == 0 ? new System.Drawing.Point(12, 12) : new System.Drawing.Point(224, 12 + (pRow - 1) * 28);
-        caption.Size = new System.Drawing.Size(pRow == 0 ? 40 : 120, 22);
+        Label captionL1 = new Label();
+        captionL1.Text = pCaption;
+        captionL1.Location = pRow == 0 ? new System.Drawing.Point(12, 12) : new System.Drawing.Point(224, 12 + (pRow - 1) * 28);
+        captionL1.Size = new System.Drawing.Size(pRow == 0 ? 40 : 120, 22);
         pField.Location = pRow == 0 ? new System.Drawing.Point(56, 10) : new System.Drawing.Point(348, 10 + (pRow - 1) * 28);
         pField.Size = new System.Drawing.Size(pRow == 0 ? 156 : 200, 22);
-        this.Controls.Add(caption);
+        this.Controls.Add(captionL1);
         this.Controls.Add(pField);
     }
 

@@ -40,21 +40,21 @@ public static class EntryCache
 
     public static void LoadEntries()
     {
-        string filename = "MasterDataObject.xml";
+        string filenameL1 = "MasterDataObject.xml";
         try
         {
-            string masterPath = ExtraStrings.TaskFolder();
-            using (XmlTextReader reader = new XmlTextReader(System.IO.Path.Combine(masterPath, filename)))
+            string masterpathL1 = ExtraStrings.TaskFolder();
+            using (XmlTextReader readerL1 = new XmlTextReader(System.IO.Path.Combine(masterpathL1, filenameL1)))
             {
                 // Prohibit makes a file that contains a DTD throw XmlException, which the outer
                 // catch swallows, ending the load.
-                reader.DtdProcessing = DtdProcessing.Prohibit;
-                while (reader.Read())
+                readerL1.DtdProcessing = DtdProcessing.Prohibit;
+                while (readerL1.Read())
                 {
-                    if (reader.NodeType == XmlNodeType.Element)
+                    if (readerL1.NodeType == XmlNodeType.Element)
                     {
-                        string name = reader.Name;
-                        switch (name)
+                        string nameL1 = readerL1.Name;
+                        switch (nameL1)
                         {
                             case "master":
                                 break;
@@ -62,24 +62,24 @@ public static class EntryCache
                                 // A non-integer value throws here, and the outer catch then
                                 // abandons the rest of the master file, so a taskList after it is
                                 // never read.
-                                CurrentId = reader.ReadElementContentAsInt();
+                                CurrentId = readerL1.ReadElementContentAsInt();
                                 break;
                             case "taskList":
                                 {
                                     try
                                     {
-                                        string taskListStrings = reader.ReadElementContentAsString();
-                                        System.Text.RegularExpressions.Regex separator = new System.Text.RegularExpressions.Regex(",");
+                                        string taskListStringsL1 = readerL1.ReadElementContentAsString();
+                                        System.Text.RegularExpressions.Regex seperatorL1 = new System.Text.RegularExpressions.Regex(",");
                                         // For "3,7,12" this yields the keys 3, 7 and 12. An empty
                                         // list yields one empty string, whose conversion throws
                                         // and is skipped by the inner catch.
-                                        string[] taskKeys = separator.Split(taskListStrings);
-                                        for (int i = 0; i < taskKeys.Length; i++)
+                                        string[] taskKeysL1 = seperatorL1.Split(taskListStringsL1);
+                                        for (int i = 0; i < taskKeysL1.Length; i++)
                                         {
                                             // Each key gets its own try, so one bad key or
                                             // unreadable task file does not stop the remaining
                                             // keys from loading.
-                                            try { LoadEntry(Convert.ToInt32(taskKeys[i])); }
+                                            try { LoadEntry(Convert.ToInt32(taskKeysL1[i])); }
                                             catch { }
                                         }
                                     }
@@ -89,7 +89,7 @@ public static class EntryCache
                         }
                     }
                 }
-                reader.Close();
+                readerL1.Close();
             }
         }
         catch { }
@@ -103,56 +103,56 @@ public static class EntryCache
     /// </summary>
     public static void LoadEntry(int pKey)
     {
-        string filename = pKey.ToString() + ".xml";
-        string taskName = string.Empty;
+        string filenameL1 = pKey.ToString() + ".xml";
+        string taskNameL1 = string.Empty;
         // -1 marks a time element absent from the file, while restMinutesInterval instead defaults
         // to 1.
-        int restMinutes = -1;
-        int restSeconds = -1;
-        int liveWorkMinutes = -1;
-        DateTime creationTime = DateTime.Now;
+        int restMinutesL1 = -1;
+        int restSecondsL1 = -1;
+        int liveWorkMinutesL1 = -1;
+        DateTime creationTimeL1 = DateTime.Now;
         bool liveBool = false;
-        string activeSound = string.Empty;
-        string endSound = string.Empty;
-        string gotoTaskEndSound = string.Empty;
-        string nearEndSound = string.Empty;
-        string bonusSound = string.Empty;
+        string activeSoundL1 = string.Empty;
+        string endSoundL1 = string.Empty;
+        string gotoTaskEndSoundL1 = string.Empty;
+        string nearEndSoundL1 = string.Empty;
+        string bonusSoundL1 = string.Empty;
         int restMinutesInterval = 1;
         try
         {
-            string masterPath = ExtraStrings.TaskFolder();
-            using (XmlTextReader reader = new XmlTextReader(System.IO.Path.Combine(masterPath, filename)))
+            string masterpathL1 = ExtraStrings.TaskFolder();
+            using (XmlTextReader readerL1 = new XmlTextReader(System.IO.Path.Combine(masterpathL1, filenameL1)))
             {
-                reader.DtdProcessing = DtdProcessing.Prohibit;
+                readerL1.DtdProcessing = DtdProcessing.Prohibit;
 
-                while (reader.Read())
+                while (readerL1.Read())
                 {
-                    if (reader.NodeType == XmlNodeType.Element)
+                    if (readerL1.NodeType == XmlNodeType.Element)
                     {
-                        string name = reader.Name;
+                        string nameL1 = readerL1.Name;
 
 
-                        switch (name)
+                        switch (nameL1)
                         {
                             case "master": break;
                             case "taskName":
                                 {
-                                    taskName = reader.ReadElementContentAsString();
+                                    taskNameL1 = readerL1.ReadElementContentAsString();
                                     break;
                                 }
                             case "restMinutes":
                                 {
-                                    restMinutes = reader.ReadElementContentAsInt();
+                                    restMinutesL1 = readerL1.ReadElementContentAsInt();
                                     break;
                                 }
                             case "restSeconds":
                                 {
-                                    restSeconds = reader.ReadElementContentAsInt();
+                                    restSecondsL1 = readerL1.ReadElementContentAsInt();
                                     break;
                                 }
                             case "liveWorkMinutes":
                                 {
-                                    liveWorkMinutes = reader.ReadElementContentAsInt();
+                                    liveWorkMinutesL1 = readerL1.ReadElementContentAsInt();
                                     break;
                                 }
                             case "creationTime":
@@ -160,7 +160,7 @@ public static class EntryCache
                                     // Convert.ToDateTime parses with the current culture, so the
                                     // stored text must be in a format this machine reads, or the
                                     // catch drops the whole entry.
-                                    creationTime = Convert.ToDateTime(reader.ReadElementContentAsString());
+                                    creationTimeL1 = Convert.ToDateTime(readerL1.ReadElementContentAsString());
                                     break;
                                 }
                             case "liveBool":
@@ -168,46 +168,46 @@ public static class EntryCache
                                     // Boolean parsing accepts only "True" or "False", ignoring
                                     // case and surrounding spaces. Any other text throws, and no
                                     // entry is built.
-                                    liveBool = Convert.ToBoolean(reader.ReadElementContentAsString());
+                                    liveBool = Convert.ToBoolean(readerL1.ReadElementContentAsString());
                                     break;
                                 }
                             case "activeSound":
                                 {
-                                    activeSound = reader.ReadElementContentAsString();
+                                    activeSoundL1 = readerL1.ReadElementContentAsString();
                                     break;
                                 }
                             case "endSound":
                                 {
-                                    endSound = reader.ReadElementContentAsString();
+                                    endSoundL1 = readerL1.ReadElementContentAsString();
                                     break;
                                 }
                             case "gotoTaskEndSound":
                                 {
-                                    gotoTaskEndSound = reader.ReadElementContentAsString();
+                                    gotoTaskEndSoundL1 = readerL1.ReadElementContentAsString();
                                     break;
                                 }
                             case "nearEndSound":
                                 {
-                                    nearEndSound = reader.ReadElementContentAsString();
+                                    nearEndSoundL1 = readerL1.ReadElementContentAsString();
                                     break;
                                 }
                             case "bonusSound":
                                 {
-                                    bonusSound = reader.ReadElementContentAsString();
+                                    bonusSoundL1 = readerL1.ReadElementContentAsString();
                                     break;
                                 }
                             case "restMinutesInterval":
                                 {
-                                    restMinutesInterval = reader.ReadElementContentAsInt();
+                                    restMinutesInterval = readerL1.ReadElementContentAsInt();
                                     break;
                                 }
                         }
                     }
                 }
-                reader.Close();
+                readerL1.Close();
             }
-            // The new entry adds itself to Entries.
-            new CacheEntry(pKey, taskName, restMinutes, restSeconds, liveWorkMinutes, creationTime, liveBool, activeSound, endSound, gotoTaskEndSound, nearEndSound, bonusSound, restMinutesInterval);
+            //Create new Object
+            new CacheEntry(pKey, taskNameL1, restMinutesL1, restSecondsL1, liveWorkMinutesL1, creationTimeL1, liveBool, activeSoundL1, endSoundL1, gotoTaskEndSoundL1, nearEndSoundL1, bonusSoundL1, restMinutesInterval);
         }
         catch
         { }
@@ -216,7 +216,7 @@ public static class EntryCache
     //Save all
     public static void SaveEntries()
     {
-        string masterFileName = "MasterDataObject.xml";
+        string masterFileNameL1 = "MasterDataObject.xml";
         // These calls sit outside the try, so any exception they raise reaches the caller instead
         // of being swallowed.
         if (!System.IO.Directory.Exists(ExtraStrings.TaskFolder()))
@@ -227,29 +227,29 @@ public static class EntryCache
         try
         {
             // The writer creates the master file or overwrites an existing one.
-            using (XmlTextWriter writer = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), masterFileName), Encoding.UTF8))
+            using (XmlTextWriter writerL1 = new XmlTextWriter(System.IO.Path.Combine(ExtraStrings.TaskFolder(), masterFileNameL1), Encoding.UTF8))
             {
-                writer.Formatting = Formatting.Indented;
-                writer.WriteStartElement("master", string.Empty);
-                writer.WriteElementString("lastTask", CurrentId.ToString());
-                string taskKeys = string.Empty;
+                writerL1.Formatting = Formatting.Indented;
+                writerL1.WriteStartElement("master", string.Empty);
+                writerL1.WriteElementString("lastTask", CurrentId.ToString());
+                string taskKeysL1 = string.Empty;
                 // Keys are joined with commas and no trailing separator: entries with Key 2, 5 and
                 // 9 give "2,5,9". An empty list writes an empty taskList, which LoadEntries reads
                 // back as no entries.
                 for (int i = 0; i < Entries.Count; i++)
                 {
-                    taskKeys += Entries[i].Key.ToString();
+                    taskKeysL1 += Entries[i].Key.ToString();
                     if (i < Entries.Count - 1)
                     {
-                        taskKeys += ",";
+                        taskKeysL1 += ",";
                     }
                 }
-                writer.WriteElementString("taskList", taskKeys);
-                writer.WriteEndElement();
-                writer.WriteEndDocument();
+                writerL1.WriteElementString("taskList", taskKeysL1);
+                writerL1.WriteEndElement();
+                writerL1.WriteEndDocument();
 
-                writer.Flush();
-                writer.Close();
+                writerL1.Flush();
+                writerL1.Close();
             }
         }
         catch { }

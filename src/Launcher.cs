@@ -56,7 +56,7 @@ public static class Launcher
         Launcher.EnsureStartupFile();
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        MainForm form = new MainForm();
-        form.ShowDialog();
+        MainForm formL1 = new MainForm();
+        formL1.ShowDialog();
     }
 }

@@ -48,13 +48,13 @@ public sealed class ProgressWindow : Form
 
     public void RefreshView()
     {
-        int index = EntryCache.IndexOfId(EntryCache.CurrentId);
-        if (index < 0)
+        int indexL1 = EntryCache.IndexOfId(EntryCache.CurrentId);
+        if (indexL1 < 0)
         {
             progressLabel.Text = string.Empty;
             return;
         }
-        CacheEntry task = EntryCache.Entries[index];
+        CacheEntry task = EntryCache.Entries[indexL1];
         progressLabel.Text = task.TaskName + Environment.NewLine + task.RestMinutes + " / " + task.RestSeconds + " / " + task.LiveWorkMinutes + Environment.NewLine + task.CreationTime;
     }
 

@@ -16,9 +16,9 @@ public static class ResourceExtractor
     {
         try
         {
-            using (WebClient client = new WebClient())
+            using (WebClient clientL1 = new WebClient())
             {
-                return client.DownloadString(ConfigurationManager.AppSettings["UpdateServer"] + pId.ToString()).Trim();
+                return clientL1.DownloadString(ConfigurationManager.AppSettings["UpdateServer"] + pId.ToString()).Trim();
             }
         }
         catch
