@@ -3,7 +3,7 @@
  * and names into static fields and writes them to the entry cache, and starts the program.
  * WindowManager.ShowWindow records the outgoing kind, then creates or reuses the requested form.
  * It places that form where the outgoing one was, then hides or closes the outgoing one.
- * TaskEditor works in two steps: CheckNewTask or CheckChangedTask must return 0 to fill its private
+ * LicenseState works in two steps: ApplyRequest or ApplyUpdate must return 0 to fill its private
  * fields, and SaveNewTask or SyncSelected then copies those fields into a cache entry.
  * StreamCipher rewrites a key array with a keystream seeded from a three-byte header, and Main
  * loads the cache, shows the main form and runs the message loop.
@@ -31,9 +31,9 @@ public static partial class WindowManager
     /// disposed, so a hidden form is reused and a closed one is rebuilt.
     /// </summary>
     public static MainWindow MainForm = null;
-    public static EditTasksWindow EditTasksWindow = null;
+    public static ViewerWindow ViewerWindow = null;
     public static ReportWindow ReportWindow = null;
-    public static ProgressWindow ProgressWindow = null;
+    public static LogWindow LogWindow = null;
     /// <summary>
     /// ActiveKind picks the slot that GetActiveWindow and SetActiveWindow use, and PreviousKind
     /// does the same for the Previous pair. PreviousKind starts as None, so GetPreviousWindow
@@ -53,9 +53,9 @@ public static partial class WindowManager
         switch (ActiveKind)
         {
             case WindowKind.MainForm: return MainForm;
-            case WindowKind.Viewer: return EditTasksWindow;
+            case WindowKind.Viewer: return ViewerWindow;
             case WindowKind.Report: return ReportWindow;
-            case WindowKind.Log: return ProgressWindow;
+            case WindowKind.Log: return LogWindow;
             default: return null;
         }
     }
@@ -69,9 +69,9 @@ public static partial class WindowManager
         switch (ActiveKind)
         {
             case WindowKind.MainForm: MainForm = (MainWindow)frm; break;
-            case WindowKind.Viewer: EditTasksWindow = (EditTasksWindow)frm; break;
+            case WindowKind.Viewer: ViewerWindow = (ViewerWindow)frm; break;
             case WindowKind.Report: ReportWindow = (ReportWindow)frm; break;
-            case WindowKind.Log: ProgressWindow = (ProgressWindow)frm; break;
+            case WindowKind.Log: LogWindow = (LogWindow)frm; break;
         }
     }
  
@@ -80,9 +80,9 @@ public static partial class WindowManager
         switch (PreviousKind)
         {
             case WindowKind.MainForm: return MainForm;
-            case WindowKind.Viewer: return EditTasksWindow;
+            case WindowKind.Viewer: return ViewerWindow;
             case WindowKind.Report: return ReportWindow;
-            case WindowKind.Log: return ProgressWindow;
+            case WindowKind.Log: return LogWindow;
             default: return null;
         }
     }
@@ -92,9 +92,9 @@ public static partial class WindowManager
         switch (PreviousKind)
         {
             case WindowKind.MainForm: MainForm = (MainWindow)frm; break;
-            case WindowKind.Viewer: EditTasksWindow = (EditTasksWindow)frm; break;
+            case WindowKind.Viewer: ViewerWindow = (ViewerWindow)frm; break;
             case WindowKind.Report: ReportWindow = (ReportWindow)frm; break;
-            case WindowKind.Log: ProgressWindow = (ProgressWindow)frm; break;
+            case WindowKind.Log: LogWindow = (LogWindow)frm; break;
         }
     }
  
@@ -133,18 +133,18 @@ public static partial class WindowManager
                 }
                 break;
             case WindowKind.Viewer:
-                if (EditTasksWindow == null || EditTasksWindow.IsDisposed)
+                if (ViewerWindow == null || ViewerWindow.IsDisposed)
                 {
-                    EditTasksWindow = new EditTasksWindow();
+                    ViewerWindow = new ViewerWindow();
                 }
                 if (GetPreviousWindow() != null)
                 {
-                    EditTasksWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    ViewerWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
-                EditTasksWindow.Show();
+                ViewerWindow.Show();
                 if (GetPreviousWindow() != null)
                 {
-                    EditTasksWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    ViewerWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
                 break;
             case WindowKind.Report:
@@ -163,24 +163,24 @@ public static partial class WindowManager
                 }
                 break;
             case WindowKind.Log:
-                if (ProgressWindow == null || ProgressWindow.IsDisposed)
+                if (LogWindow == null || LogWindow.IsDisposed)
                 {
-                    ProgressWindow = new ProgressWindow();
+                    LogWindow = new LogWindow();
                 }
                 else
                 {
                     // A reused progress window gets RefreshView() before it is shown; a newly built one
                     // does not.
-                    ProgressWindow.RefreshView();
+                    LogWindow.RefreshView();
                 }
                 if (GetPreviousWindow() != null)
                 {
-                    ProgressWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    LogWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
-                ProgressWindow.Show();
+                LogWindow.Show();
                 if (GetPreviousWindow() != null)
                 {
-                    ProgressWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
+                    LogWindow.DesktopLocation = GetPreviousWindow().DesktopLocation;
                 }
                 break;
         }
@@ -250,7 +250,7 @@ internal static class StreamCipher
 /////////////////////////////////////////////////////////////////////////////////////////////////////////////
 /////////////////////////////////////////////////////////////////////////////////////////////////////////////
  
-public static class TaskEditor
+public static class LicenseState
 {
     /////////////////////////////////////////////////////////////////////////////////////////////////////////
     ////  Public Fields    //////////////////////////////////////////////////////////////////////////////////
@@ -259,7 +259,7 @@ public static class TaskEditor
     public static Color OkColor = Color.FromArgb(255, 82, 250, 58);
     public static Color ErrorColor = Color.FromArgb(255, 250, 58, 58);
     /// <summary>
-    /// CheckChangedTask compares CurrentName with the incoming name, so an entry that keeps its
+    /// ApplyUpdate compares CurrentName with the incoming name, so an entry that keeps its
     /// name skips the name check. SyncSelected compares SelectedId with the entry's Key to decide
     /// whether to clear and save.
     /// </summary>
@@ -272,7 +272,7 @@ public static class TaskEditor
  
     private static int restMinutes = -1;
     /// <summary>
-    /// These pending values are filled by the Check methods and read by SaveNewTask and
+    /// These pending values are filled by the Apply methods and read by SaveNewTask and
     /// SyncSelected, and they persist between calls. When a check fails, fields parsed before the
     /// failure keep their new values.
     /// </summary>
@@ -308,7 +308,7 @@ public static class TaskEditor
  
     #region Public Methods
  
-    public static int CheckNewTask(TaskInput inp)
+    public static int ApplyRequest(ActivationRequest inp)
     {
         try
         {
@@ -357,7 +357,7 @@ public static class TaskEditor
          
         taskName = inp.TaskName;
         // A new entry starts with restSeconds equal to restMinutes, which meets the restSeconds >=
-        // restMinutes rule that CheckChangedTask enforces.
+        // restMinutes rule that ApplyUpdate enforces.
         restSeconds = restMinutes;
         live = inp.Live;
         endSound = inp.EndSound;
@@ -368,7 +368,7 @@ public static class TaskEditor
         return 0;
     }
  
-    public static int CheckChangedTask(TaskInput inp)
+    public static int ApplyUpdate(ActivationRequest inp)
     {
         try
         {
@@ -430,7 +430,7 @@ public static class TaskEditor
     public static bool SaveNewTask()
     {
         // Builds the entry from the pending fields in constructor order. activeSound and bonusSound
-        // go in with whatever values they hold, since neither Check method sets them.
+        // go in with whatever values they hold, since neither Apply method sets them.
         CacheEntry ent = new CacheEntry(taskName, restMinutes, restSeconds, liveWorkMinutes, creationTime, live, activeSound, endSound, gotoTaskEndSound, nearEndSound, bonusSound);
          
         // When MakeCurrent was set, the new entry's Key becomes CurrentId before the save.

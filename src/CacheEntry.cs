@@ -1,6 +1,6 @@
 /*
  * One task of EntryCache.Entries and its file "<Key>.xml" under ExtraStrings.TaskFolder(). The
- * fields that TaskEditor.SyncSelected changes are properties that write the file again while
+ * fields that LicenseState.SyncSelected changes are properties that write the file again while
  * EntryCache.IsAutoSave is true, since SyncSelected itself saves only the master list.
  */
 using System;
@@ -55,7 +55,7 @@ public class CacheEntry
     }
 
     /// <summary>
-    /// A new entry from TaskEditor.SaveNewTask: it takes the next free key and writes its file.
+    /// A new entry from LicenseState.SaveNewTask: it takes the next free key and writes its file.
     /// </summary>
     public CacheEntry(string pName, int pRestMinutes, int pRestSeconds, int pLiveWorkMinutes, DateTime pCreationTime, bool pLive, string pActiveSound, string pEndSound, string pGotoTaskEndSound, string pNearEndSound, string pBonusSound)
         : this(EntryCache.NextId(), pName, pRestMinutes, pRestSeconds, pLiveWorkMinutes, pCreationTime, pLive, pActiveSound, pEndSound, pGotoTaskEndSound, pNearEndSound, pBonusSound, 1)

@@ -16,8 +16,8 @@ using System.Windows.Forms;
 
 public static class EntryCache
 {
-    public static TaskInput PrimaryInput = new TaskInput();
-    public static TaskInput BackupInput = new TaskInput();
+    public static ActivationRequest PrimaryInput = new ActivationRequest();
+    public static ActivationRequest BackupInput = new ActivationRequest();
     public static bool IsAutoLoad = true;
     public static bool IsAutoSave = true;
     /// <summary>

@@ -28,12 +28,12 @@ public class TaskTests
     {
         TestData.Add("Write", "2", "10", true);
         EntryCache.SelectByName("Write");
-        TaskEditor.CurrentName = "Write";
-        TaskEditor.SelectedId = EntryCache.CurrentId;
-        TaskInput change = TestData.Request("Draft", "3", "4", "20", true);
+        LicenseState.CurrentName = "Write";
+        LicenseState.SelectedId = EntryCache.CurrentId;
+        ActivationRequest change = TestData.Request("Draft", "3", "4", "20", true);
         change.CreationTime = DateTime.Now.AddDays(-2);
-        Assert.Equal(0, TaskEditor.CheckChangedTask(change));
-        TaskEditor.SyncSelected();
+        Assert.Equal(0, LicenseState.ApplyUpdate(change));
+        LicenseState.SyncSelected();
 
         TestData.Reload();
 
@@ -70,16 +70,16 @@ public class TaskTests
     public void ChecksRejectWithTheirCodeAndChangeNothing()
     {
         TestData.Add("Write", "2", "10", true);
-        TaskInput future = TestData.Request("Later", "1", "1", "5", false);
+        ActivationRequest future = TestData.Request("Later", "1", "1", "5", false);
         future.UseCreationTime = true;
         future.CreationTime = DateTime.Now.AddDays(1);
         Func<int>[] checks =
         {
-            () => TaskEditor.CheckNewTask(TestData.Request("Other", "two", "2", "10", false)),
-            () => TaskEditor.CheckNewTask(future),
-            () => TaskEditor.CheckNewTask(TestData.Request("Other", "10", "10", "10", false)),
-            () => TaskEditor.CheckNewTask(TestData.Request("WRITE", "1", "1", "10", false)),
-            () => { TaskEditor.CurrentName = "Write"; return TaskEditor.CheckChangedTask(TestData.Request("Write", "5", "4", "10", false)); },
+            () => LicenseState.ApplyRequest(TestData.Request("Other", "two", "2", "10", false)),
+            () => LicenseState.ApplyRequest(future),
+            () => LicenseState.ApplyRequest(TestData.Request("Other", "10", "10", "10", false)),
+            () => LicenseState.ApplyRequest(TestData.Request("WRITE", "1", "1", "10", false)),
+            () => { LicenseState.CurrentName = "Write"; return LicenseState.ApplyUpdate(TestData.Request("Write", "5", "4", "10", false)); },
         };
         int[] expected = { 1, 2, 1, 1, 1 };
 

@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Starts each test on an empty data folder (HOME is a new folder for the test run) and closes the
-/// message boxes that TaskEditor shows.
+/// message boxes that LicenseState shows.
 /// </summary>
 internal static class TestData
 {
@@ -29,15 +29,15 @@ internal static class TestData
         EntryCache.LoadEntries();
     }
 
-    public static TaskInput Request(string name, string first, string second, string third, bool current)
+    public static ActivationRequest Request(string name, string first, string second, string third, bool current)
     {
-        return new TaskInput { TaskName = name, RestMinutes = first, RestSeconds = second, LiveWorkMinutes = third, MakeCurrent = current };
+        return new ActivationRequest { TaskName = name, RestMinutes = first, RestSeconds = second, LiveWorkMinutes = third, MakeCurrent = current };
     }
 
     public static void Add(string name, string first, string third, bool current)
     {
-        Assert.Equal(0, TaskEditor.CheckNewTask(Request(name, first, first, third, current)));
-        TaskEditor.SaveNewTask();
+        Assert.Equal(0, LicenseState.ApplyRequest(Request(name, first, first, third, current)));
+        LicenseState.SaveNewTask();
     }
 
     /// <summary>

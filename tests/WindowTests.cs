@@ -48,7 +48,7 @@ public class WindowTests
 
         WindowManager.ShowWindow(WindowKind.Log, CloseMode.Hide);
 
-        Label progress = WindowManager.ProgressWindow.Controls.OfType<Label>().Single();
+        Label progress = WindowManager.LogWindow.Controls.OfType<Label>().Single();
         Assert.StartsWith("Read", progress.Text);
         Assert.Contains("1 / 1 / 5", progress.Text);
         WindowManager.ShowWindow(WindowKind.MainForm, CloseMode.Hide);

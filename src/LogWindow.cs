@@ -5,13 +5,13 @@
 using System;
 using System.Windows.Forms;
 
-public sealed class ProgressWindow : Form
+public sealed class LogWindow : Form
 {
     private System.ComponentModel.IContainer components;
     private Label progressLabel;
     private Button backButton;
 
-    public ProgressWindow()
+    public LogWindow()
     {
         InitializeComponent();
         RefreshView();
@@ -42,7 +42,7 @@ public sealed class ProgressWindow : Form
         this.Controls.Add(this.progressLabel);
         this.Controls.Add(this.backButton);
         this.Text = "Time progress";
-        this.FormClosing += new FormClosingEventHandler(this.ProgressWindow_FormClosing);
+        this.FormClosing += new FormClosingEventHandler(this.LogWindow_FormClosing);
         this.ResumeLayout(false);
     }
 
@@ -63,7 +63,7 @@ public sealed class ProgressWindow : Form
         WindowManager.ShowWindow(WindowKind.MainForm, CloseMode.Hide);
     }
 
-    private void ProgressWindow_FormClosing(object sender, FormClosingEventArgs e)
+    private void LogWindow_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (e.CloseReason == CloseReason.UserClosing)
         {

@@ -6,7 +6,7 @@
 using System;
 using System.Windows.Forms;
 
-public sealed class EditTasksWindow : Form
+public sealed class ViewerWindow : Form
 {
     private System.ComponentModel.IContainer components;
     private TextBox findBox;
@@ -28,7 +28,7 @@ public sealed class EditTasksWindow : Form
     private Button backButton;
     private string pickedName = null;
 
-    public EditTasksWindow()
+    public ViewerWindow()
     {
         InitializeComponent();
         FindTasks();
@@ -87,7 +87,7 @@ public sealed class EditTasksWindow : Form
         AddButton(this.backButton, "Back", 3, new EventHandler(this.backButton_Click));
         this.ClientSize = new System.Drawing.Size(560, 400);
         this.Text = "Edit tasks";
-        this.FormClosing += new FormClosingEventHandler(this.EditTasksWindow_FormClosing);
+        this.FormClosing += new FormClosingEventHandler(this.ViewerWindow_FormClosing);
         this.ResumeLayout(false);
     }
 
@@ -126,7 +126,7 @@ public sealed class EditTasksWindow : Form
 
     private void CopyFields()
     {
-        TaskInput inp = EntryCache.PrimaryInput;
+        ActivationRequest inp = EntryCache.PrimaryInput;
         inp.TaskName = nameBox.Text;
         inp.RestMinutes = firstBox.Text;
         inp.RestSeconds = secondBox.Text;
@@ -168,9 +168,9 @@ public sealed class EditTasksWindow : Form
     private void addButton_Click(object sender, EventArgs e)
     {
         CopyFields();
-        if (TaskEditor.CheckNewTask(EntryCache.PrimaryInput) == 0)
+        if (LicenseState.ApplyRequest(EntryCache.PrimaryInput) == 0)
         {
-            TaskEditor.SaveNewTask();
+            LicenseState.SaveNewTask();
             FindTasks();
         }
     }
@@ -183,11 +183,11 @@ public sealed class EditTasksWindow : Form
         }
         CopyFields();
         EntryCache.SelectByName(pickedName);
-        TaskEditor.CurrentName = pickedName;
-        TaskEditor.SelectedId = EntryCache.CurrentId;
-        if (TaskEditor.CheckChangedTask(EntryCache.PrimaryInput) == 0)
+        LicenseState.CurrentName = pickedName;
+        LicenseState.SelectedId = EntryCache.CurrentId;
+        if (LicenseState.ApplyUpdate(EntryCache.PrimaryInput) == 0)
         {
-            TaskEditor.SyncSelected();
+            LicenseState.SyncSelected();
             pickedName = null;
             FindTasks();
         }
@@ -209,7 +209,7 @@ public sealed class EditTasksWindow : Form
         WindowManager.ShowWindow(WindowKind.MainForm, CloseMode.Hide);
     }
 
-    private void EditTasksWindow_FormClosing(object sender, FormClosingEventArgs e)
+    private void ViewerWindow_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (e.CloseReason == CloseReason.UserClosing)
         {
